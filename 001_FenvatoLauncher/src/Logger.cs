@@ -18,7 +18,7 @@ namespace QMLauncher
             StreamWriter objStreamWriter;
             
             objStreamWriter = new StreamWriter(LauncherLogFile, true);
-            string sPath = SAppPath + "\\" + LauncherLogFile + ".txt";
+            string sPath = Path.Combine(SAppPath, LauncherLogFile + ".txt");
             _objFile = new FileInfo(sPath);
 
                     try

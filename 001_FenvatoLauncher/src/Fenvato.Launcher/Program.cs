@@ -13,14 +13,14 @@ namespace Fenvato.QMLauncher
     internal class Program
     {
         private static readonly string AppPath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
-        private static readonly string SavePath = AppPath.Substring(0, AppPath.LastIndexOf('\\'));
+        private static readonly string SavePath = Path.GetDirectoryName(AppPath);
 
         static void Main()
         {
             try
             {
                 readSettings();
-                string StartupPath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location)  +"\\LogFile";
+                string StartupPath = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "LogFile");
                 bool exists = Directory.Exists(StartupPath);
                 if (!exists)
                 {
@@ -51,7 +51,7 @@ namespace Fenvato.QMLauncher
                 string xmlDeclaraion = string.Empty;
 
                 var taskMainFileName = ConfigurationManager.AppSettings["TaskMainFile"] + ".xml";
-                taskMainFileName = SavePath + "\\" + taskMainFileName;
+                taskMainFileName = Path.Combine(SavePath, taskMainFileName);
                 if (ConfigurationManager.AppSettings["ApplicationMode"] == "DEFAULT")
                 {
                     var xml = new XElement("DocumentElement",
@@ -78,7 +78,7 @@ namespace Fenvato.QMLauncher
                     from rec in FileContent
                     let fields = SplitQuoted(rec, ',')
                     select new XElement("TaskMain_1",
-                            new XElement("FPCC", fields[0]),
+                            new XElement("FromPCC", fields[0]),
                             new XElement("Airline", fields[1]),
                             new XElement("Days", fields[2])));
 
@@ -160,8 +160,8 @@ namespace Fenvato.QMLauncher
                                     new XElement("DestPCC", fields[8]),
                                     new XElement("DestributedBy", fields[9])));
 
-                        File.WriteAllText(SavePath + "\\" + filepath + ".xml", xmlContent + xml);
-                        XDocument xDoc = XDocument.Load(SavePath + "\\" + ConfigurationManager.AppSettings["TaskMainFile"] + ".xml");
+                        File.WriteAllText(Path.Combine(SavePath, filepath + ".xml"), xmlContent + xml);
+                        XDocument xDoc = XDocument.Load(Path.Combine(SavePath, ConfigurationManager.AppSettings["TaskMainFile"] + ".xml"));
                     }
                     else
                     {
@@ -339,7 +339,7 @@ namespace Fenvato.QMLauncher
                 configFile.AppSettings.Settings[key].Value = value.Trim();
                 configFile.Save(ConfigurationSaveMode.Modified);
                 ConfigurationManager.RefreshSection("appSettings");
-                configFile.SaveAs(SavePath + "\\" + "Fenvato.QueueManager.exe.Config");
+                configFile.SaveAs(Path.Combine(SavePath, "Fenvato.QueueManager.exe.config"), ConfigurationSaveMode.Full);
             }
             catch (Exception ex)
             {

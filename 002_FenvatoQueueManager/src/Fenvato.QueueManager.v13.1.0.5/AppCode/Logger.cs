@@ -26,8 +26,8 @@ namespace Fenvato.QueueManager.AppCode
         /// <returns></returns>
         public static bool MakeFailPNREntry(string strMessage)
         {
-            StreamWriter swFile = new StreamWriter("LogFile\\Fail_Queue_Log.csv", false);
-            StreamWriter swFileA = new StreamWriter("LogFile\\Fail_Queue_Log_Archive_1.csv", true);
+            StreamWriter swFile = new StreamWriter(Path.Combine("LogFile", "Fail_Queue_Log.csv"), false);
+            StreamWriter swFileA = new StreamWriter(Path.Combine("LogFile", "Fail_Queue_Log_Archive_1.csv"), true);
             try
             {
                 swFile.Write(strMessage);
@@ -67,7 +67,7 @@ namespace Fenvato.QueueManager.AppCode
             {
                 filename = "PNR_Queue_List_1.txt";
             }
-            StreamWriter swFile = new StreamWriter("LogFile\\" + filename, true);
+            StreamWriter swFile = new StreamWriter(Path.Combine("LogFile", filename), true);
             try
             {
                 swFile.Write(strMessage);
@@ -87,7 +87,7 @@ namespace Fenvato.QueueManager.AppCode
         {
             string filename = string.Empty;
             filename = "Fail_Queue_Log.csv";
-            StreamWriter swFile = new StreamWriter("LogFile\\" + filename, false);
+            StreamWriter swFile = new StreamWriter(Path.Combine("LogFile", filename), false);
             try
             {
                 swFile.Write(strMessage);
@@ -239,7 +239,7 @@ namespace Fenvato.QueueManager.AppCode
             {
                 for (i = 1; i <= ErrorLogVer; i++)
                 {
-                    string sFile = SAppPath + "\\" + logFileName + i + ".txt";
+                    string sFile = Path.Combine(SAppPath, logFileName + i + ".txt");
                     FileInfo objFile = new FileInfo(sFile);
                     if (objFile.Exists)
                     {
@@ -277,11 +277,11 @@ namespace Fenvato.QueueManager.AppCode
             try
             {
                 if (logFileName.Equals(AppLogFile))
-                    chkLogName = SAppPath + "\\" + logFileName + ".txt";
+                    chkLogName = Path.Combine(SAppPath, logFileName + ".txt");
                 else
                 {
                     log_ver = GetCurLogVer(logFileName);
-                    chkLogName = SAppPath + "\\" + logFileName + log_ver + ".txt";
+                    chkLogName = Path.Combine(SAppPath, logFileName + log_ver + ".txt");
                 }
 
                 _objFile = new FileInfo(chkLogName);
@@ -297,11 +297,11 @@ namespace Fenvato.QueueManager.AppCode
                 if (lnFileSize > LogFileSize)
                 {
                     if (logFileName.Equals(AppLogFile))
-                        chkLogName = SAppPath + "\\" + logFileName + ".txt";
+                        chkLogName = Path.Combine(SAppPath, logFileName + ".txt");
                     else
                     {
                         log_ver = GetNextLogVer(log_ver);
-                        chkLogName = SAppPath + "\\" + logFileName + log_ver + ".txt";
+                        chkLogName = Path.Combine(SAppPath, logFileName + log_ver + ".txt");
                     }
                     _objFile = new FileInfo(chkLogName);
                     _objFile.Delete();

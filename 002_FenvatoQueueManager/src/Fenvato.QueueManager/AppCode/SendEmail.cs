@@ -53,10 +53,10 @@ namespace Fenvato.QueueManager.AppCode
                 {
                     String sFilePath = string.Empty;
                     if (sFileType.Equals("UTK"))
-                        sFilePath = @"LogFile\" + "Unticketed_PNR_Log_1.csv";
+                        sFilePath = Path.Combine("LogFile", "Unticketed_PNR_Log_1.csv");
                     else
                     {
-                        sFilePath = @"LogFile\" + "Fail_Queue_Log.csv";
+                        sFilePath = Path.Combine("LogFile", "Fail_Queue_Log.csv");
                     }
 
                     if (File.Exists(sFilePath))

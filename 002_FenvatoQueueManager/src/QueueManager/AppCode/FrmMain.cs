@@ -11,6 +11,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Fenvato.QueueManager.AppCode;
+using Fenvato.QueueManager.Gui;
 using Fenvato.QueueManager.Host;
 using Fenvato.QueueManager.Properties;
 
@@ -140,9 +141,9 @@ namespace Fenvato.QueueManager
             {
                 try
                 {
-                    if (File.Exists("LogFile\\Fail_Queue_Log.csv"))
+                    if (File.Exists(Path.Combine("LogFile", "Fail_Queue_Log.csv")))
                     {
-                        List<string> lines = new List<string>(File.ReadAllLines("LogFile\\Fail_Queue_Log.csv"));
+                        List<string> lines = new List<string>(File.ReadAllLines(Path.Combine("LogFile", "Fail_Queue_Log.csv")));
                         if (lines.Any())
                         {
                             lines.RemoveAt(0);
@@ -761,7 +762,7 @@ namespace Fenvato.QueueManager
         {
             try
             {
-                string exePath = Path.Combine(Application.StartupPath, "Fenvato.QueueManager.exe.Config");
+                string exePath = Path.Combine(Application.StartupPath, "Fenvato.QueueManager.exe.config");
                 if (!File.Exists(exePath))
                 {
                     MessageBox.Show(Resources.Application_launch_error, Resources.App_Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

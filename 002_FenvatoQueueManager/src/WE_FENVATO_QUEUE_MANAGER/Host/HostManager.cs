@@ -73,9 +73,7 @@ namespace Fenvato.QueueManager.Host
         {
             string buffer = null;
 
-            _te =
-                (TerminalEmulation)
-                Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("A8A5AA2B-8D90-42DA-A2AE-26B0965AE3B2")));
+            _te = new TerminalEmulation();
             if (_te == null) return "Failed to get response from Galileo HOST. Please contact administrator!";
             try
             {

@@ -339,6 +339,7 @@ namespace Fenvato.QMLauncher
                 configFile.AppSettings.Settings[key].Value = value.Trim();
                 configFile.Save(ConfigurationSaveMode.Modified);
                 ConfigurationManager.RefreshSection("appSettings");
+                File.Delete(Path.Combine(SavePath, "Fenvato.QueueManager.exe.config"));
                 configFile.SaveAs(Path.Combine(SavePath, "Fenvato.QueueManager.exe.config"), ConfigurationSaveMode.Full);
             }
             catch (Exception ex)

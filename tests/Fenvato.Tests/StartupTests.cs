@@ -1,0 +1,84 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Fenvato.QueueManager;
+using Xunit;
+
+namespace Fenvato.Tests
+{
+    /// <summary>
+    /// The queue manager's start (FrmMainLoad) on the files the launcher writes, with the shipped settings.
+    /// </summary>
+    public class StartupTests
+    {
+        private static string AppLog
+        {
+            get { return Path.Combine(Application.StartupPath, "AppLog.txt"); }
+        }
+
+        /// <summary>
+        /// Starts the main window on the task files laid in this program's folder; returns its action log, whether the
+        /// count down runs, and the message boxes it showed.
+        /// </summary>
+        private static List<string> Start(out bool countDownRuns, out List<string> messages)
+        {
+            List<string> actionLog = null;
+            bool running = false;
+            messages = TestSupport.OnUiThread(() =>
+            {
+                FrmMain main = new FrmMain();
+                main.Show();
+                actionLog = TestSupport.Field<ListBox>(main, "lstActionLog").Items.Cast<string>().ToList();
+                running = TestSupport.Field<Timer>(main, "timer1").Enabled;
+            });
+            countDownRuns = running;
+            return actionLog;
+        }
+
+        [Fact]
+        public void QueueManagerStartsOnTheShippedFilesAndLoadsThem()
+        {
+            TestSupport.LayTaskFiles();
+            bool countDownRuns;
+            List<string> messages;
+
+            List<string> actionLog = Start(out countDownRuns, out messages);
+
+            Assert.Empty(messages);
+            Assert.Equal(new[] { "Loading Queue Settings file ......", "Loading Queue Task Maint file ......", "Loading Queue mapping files ......", "Loaded completed." },
+                         actionLog.Select(l => l.Substring(l.IndexOf(" - ") + 3)));
+            Assert.True(countDownRuns);
+        }
+
+        [Fact]
+        public void BadTaskFileStopsTheStartAndIsLogged()
+        {
+            string outCopy = TestSupport.CopyOut();
+            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"),
+                              "From PCC,From Queue,From Category,Mapping File,Add Note,Notepad\n7X@1,5,,AgentMapping.csv,N,\n");
+            TestSupport.RunLauncher(outCopy);
+            TestSupport.LayTaskFiles(outCopy);
+            File.Delete(AppLog);
+            bool countDownRuns;
+            List<string> messages;
+
+            Start(out countDownRuns, out messages);
+
+            Assert.False(countDownRuns);
+            Assert.Equal("Task Maintenance file contains invalid values for From PCC 7X@1", Assert.Single(messages));
+            Assert.Contains(File.ReadAllLines(AppLog), l => l.Contains("|7X@1 |5 |") && l.EndsWith("invalid values for From PCC |FAIL"));
+
+            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"),
+                              "From PCC,From Queue,From Category,Mapping File,Add Note,Notepad\n7XQ1,5,,Missing.csv,N,\n");
+            TestSupport.RunLauncher(outCopy);
+            TestSupport.LayTaskFiles(outCopy);
+
+            Start(out countDownRuns, out messages);
+
+            Assert.False(countDownRuns);
+            Assert.Equal("Error in TaskMain file! No mapping found for PCC/Queue 7XQ1/5", Assert.Single(messages));
+            Assert.Contains(File.ReadAllLines(AppLog), l => l.EndsWith("|Error in TaskMain file! No mapping found for PCC/Queue 7XQ1/5 |FAIL"));
+        }
+    }
+}

@@ -145,14 +145,14 @@ namespace Fenvato.Tests
         }
 
         /// <summary>
-        /// Sets one appSettings value of this program's configuration file, as the launcher does.
+        /// Sets one appSettings value as this program reads it: Mono's RefreshSection does not reload a saved file,
+        /// so the value is set in the configuration that Mono's ConfigurationManager keeps.
         /// </summary>
         public static void SetSetting(string key, string value)
         {
-            Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Configuration config = (Configuration)configSystem.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(configSystem);
             config.AppSettings.Settings[key].Value = value;
-            config.Save(ConfigurationSaveMode.Full);
-            ConfigurationManager.RefreshSection("appSettings");
         }
 
         /// <summary>

@@ -930,6 +930,7 @@ namespace Fenvato.QueueManager
                     }
 
                     label1.Text = "Processed PCC " + progressBar1.Value.ToString() + " of " + tasklist.Count();
+                    Application.DoEvents();
 
                     if (_endProgram)
                         break;

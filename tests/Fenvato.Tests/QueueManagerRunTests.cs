@@ -133,5 +133,21 @@ namespace Fenvato.Tests
                 Assert.Contains("8YR2,UA6UTK,20,", Attachment(Assert.Single(smtp.Messages), "Unticketed_PNR_Log_1.csv"));
             }
         }
+
+        [Fact]
+        public void WithoutAFailQueueAnUnmappedPnrStaysOnItsQueue()
+        {
+            string outCopy = TestSupport.CopyOut();
+            TestSupport.SetIni(outCopy, "Timer", "1");
+            TestSupport.SetIni(outCopy, "IsFailQueue", "N");
+            TestSupport.RunLauncher(outCopy);
+
+            TestSupport.RunQueueManager(outCopy, () => TestSupport.ReadShared(Path.Combine(outCopy, "AppLog.txt")).Contains("|TA3U8V |"));
+
+            Assert.Equal("7XQ1/5", QueuesOf(outCopy, "UNM4P1"));
+            Assert.Equal("7XQ1/10", QueuesOf(outCopy, "JS4K2P"));
+            Assert.Contains(File.ReadAllLines(Path.Combine(outCopy, "AppLog.txt")), l => l.Contains("|UNM4P1 |") && l.EndsWith("|No agent mapped |No agent matched - ZZ,LON T 020 7946 0103,,,> |FAIL"));
+            Assert.DoesNotContain("QEB/7XQ1/9", TestSupport.ReadShared(Path.Combine(outCopy, "LogFile", "Log_HostCommands.txt")));
+        }
     }
 }

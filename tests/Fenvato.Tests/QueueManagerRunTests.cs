@@ -1,14 +1,18 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using System.Xml.Linq;
+using Fenvato.QueueManager;
 using Xunit;
 
 namespace Fenvato.Tests
 {
     /// <summary>
-    /// Runs of the built queue manager on the stand-in host, started from a copy of out/ after the launcher.
+    /// Runs of the built queue manager on the stand-in host, started from a copy of out/ after the launcher,
+    /// and its processing controls, clicked in this process.
     /// </summary>
     public class QueueManagerRunTests
     {
@@ -149,5 +153,79 @@ namespace Fenvato.Tests
             Assert.Contains(File.ReadAllLines(Path.Combine(outCopy, "AppLog.txt")), l => l.Contains("|UNM4P1 |") && l.EndsWith("|No agent mapped |No agent matched - ZZ,LON T 020 7946 0103,,,> |FAIL"));
             Assert.DoesNotContain("QEB/7XQ1/9", TestSupport.ReadShared(Path.Combine(outCopy, "LogFile", "Log_HostCommands.txt")));
         }
+
+        #region Processing controls
+
+        [Fact]
+        public void StopHoldsTheCycleAndStartRunsItAgain()
+        {
+            TestSupport.LayTaskFiles();
+            string here = Environment.CurrentDirectory;
+            string afterStop = null;
+            string afterStart = null;
+            FieldInfo counterToProceed = typeof(FrmMain).GetField("CounterToProceed", BindingFlags.NonPublic | BindingFlags.Static);
+            object shippedTimer = counterToProceed.GetValue(null);
+            counterToProceed.SetValue(null, 1);
+            try
+            {
+                TestSupport.OnUiThread(() =>
+                {
+                    FrmMain main = new FrmMain();
+                    main.Show();
+                    Assert.True(TestSupport.Field<Timer>(main, "timer1").Enabled);
+                    TestSupport.Handler(main, "btnStop_Click_1");
+                    TestSupport.Pump(() => false, 3);
+                    afterStop = QueuesOf(here, "JS4K2P");
+                    TestSupport.Handler(main, "btnStart_Click_1");
+                    TestSupport.Pump(() => QueuesOf(here, "JS4K2P") != "7XQ1/5", 10);
+                    afterStart = QueuesOf(here, "JS4K2P");
+                });
+            }
+            finally
+            {
+                counterToProceed.SetValue(null, shippedTimer);
+            }
+
+            Assert.Equal("7XQ1/5", afterStop);
+            Assert.Equal("7XQ1/10", afterStart);
+        }
+
+        [Fact]
+        public void CancelEndsAUtkRunBeforeItsLastPcc()
+        {
+            string outCopy = TestSupport.CopyOut();
+            TestSupport.SetIni(outCopy, "ApplicationMode", "UTK");
+            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"), "From PCC,Airline,Days\n7XQ1,\"BA,LH\",3\n8YR2,,5\n");
+            TestSupport.RunLauncher(outCopy);
+            TestSupport.LayTaskFiles(outCopy);
+            File.Delete(Path.Combine("LogFile", "Unticketed_PNR_Log_1.csv"));
+            TestSupport.SetSetting("ApplicationMode", "UTK");
+            try
+            {
+                var messages = TestSupport.OnUiThread(() =>
+                {
+                    FrmMain main = new FrmMain();
+                    main.Show();
+                    // the click is handled when the run first looks at the window's messages, after its first PCC
+                    main.BeginInvoke(new Action(() => TestSupport.Handler(main, "button1_Click")));
+                    TestSupport.Handler(main, "btnStart_Click_1");
+                }, DialogResult.Yes);
+
+                Assert.StartsWith("Are you sure you want to cancel this progress?", Assert.Single(messages));
+            }
+            finally
+            {
+                TestSupport.SetSetting("ApplicationMode", "DEFAULT");
+            }
+
+            Assert.Equal("7XQ1/20", QueuesOf(".", "BA1UTK"));
+            Assert.Equal(string.Empty, QueuesOf(".", "UA6UTK"));
+            string log = File.ReadAllText(Path.Combine("LogFile", "Unticketed_PNR_Log_1.csv"));
+            Assert.Contains("Run completed successfully: N", log);
+            Assert.Contains("Last PCC completed successfully: 7XQ1", log);
+            Assert.Contains("Processing cancelled at", log);
+        }
+
+        #endregion
     }
 }

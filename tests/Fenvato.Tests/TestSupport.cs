@@ -156,9 +156,9 @@ namespace Fenvato.Tests
         }
 
         /// <summary>
-        /// Runs the action on a thread of its own, closing each message box it shows; returns their texts.
+        /// Runs the action on a thread of its own, closing each message box it shows with the answer given; returns their texts.
         /// </summary>
-        public static List<string> OnUiThread(Action action)
+        public static List<string> OnUiThread(Action action, DialogResult answer = DialogResult.None)
         {
             List<string> texts = new List<string>();
             Exception failure = null;
@@ -170,6 +170,7 @@ namespace Fenvato.Tests
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
                         texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                        box.DialogResult = answer;
                         box.Close();
                     }
                 };
@@ -192,9 +193,24 @@ namespace Fenvato.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
             ui.Join();
+            // a mail the queue manager sent keeps its attached log open until the mail is finalized
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             if (failure != null)
                 throw new Exception(failure.Message, failure);
             return texts;
+        }
+
+        /// <summary>
+        /// Handles the UI thread's messages (timer ticks, posted clicks) until the condition holds or the seconds have passed.
+        /// </summary>
+        public static bool Pump(Func<bool> condition, int seconds)
+        {
+            return WaitFor(() =>
+            {
+                Application.DoEvents();
+                return condition();
+            }, seconds);
         }
 
         public static T Field<T>(object owner, string name)

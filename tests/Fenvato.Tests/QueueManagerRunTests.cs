@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -193,16 +194,11 @@ namespace Fenvato.Tests
         [Fact]
         public void CancelEndsAUtkRunBeforeItsLastPcc()
         {
-            string outCopy = TestSupport.CopyOut();
-            TestSupport.SetIni(outCopy, "ApplicationMode", "UTK");
-            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"), "From PCC,Airline,Days\n7XQ1,\"BA,LH\",3\n8YR2,,5\n");
-            TestSupport.RunLauncher(outCopy);
-            TestSupport.LayTaskFiles(outCopy);
-            File.Delete(Path.Combine("LogFile", "Unticketed_PNR_Log_1.csv"));
-            TestSupport.SetSetting("ApplicationMode", "UTK");
-            try
+            List<string> messages = null;
+            TestSupport.InUtkMode(() =>
             {
-                var messages = TestSupport.OnUiThread(() =>
+                File.Delete(Path.Combine("LogFile", "Unticketed_PNR_Log_1.csv"));
+                messages = TestSupport.OnUiThread(() =>
                 {
                     FrmMain main = new FrmMain();
                     main.Show();
@@ -210,14 +206,9 @@ namespace Fenvato.Tests
                     main.BeginInvoke(new Action(() => TestSupport.Handler(main, "button1_Click")));
                     TestSupport.Handler(main, "btnStart_Click_1");
                 }, DialogResult.Yes);
+            });
 
-                Assert.StartsWith("Are you sure you want to cancel this progress?", Assert.Single(messages));
-            }
-            finally
-            {
-                TestSupport.SetSetting("ApplicationMode", "DEFAULT");
-            }
-
+            Assert.StartsWith("Are you sure you want to cancel this progress?", Assert.Single(messages));
             Assert.Equal("7XQ1/20", QueuesOf(".", "BA1UTK"));
             Assert.Equal(string.Empty, QueuesOf(".", "UA6UTK"));
             string log = File.ReadAllText(Path.Combine("LogFile", "Unticketed_PNR_Log_1.csv"));

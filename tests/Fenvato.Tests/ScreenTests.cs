@@ -121,13 +121,7 @@ namespace Fenvato.Tests
         [Fact]
         public void TaskMaintenanceLoadsAndSavesTheTaskFileInUtkMode()
         {
-            string outCopy = TestSupport.CopyOut();
-            TestSupport.SetIni(outCopy, "ApplicationMode", "UTK");
-            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"), "From PCC,Airline,Days\n7XQ1,\"BA,LH\",3\n8YR2,,5\n");
-            TestSupport.RunLauncher(outCopy);
-            TestSupport.LayTaskFiles(outCopy);
-            TestSupport.SetSetting("ApplicationMode", "UTK");
-            try
+            TestSupport.InUtkMode(() =>
             {
                 var messages = TestSupport.OnUiThread(() =>
                 {
@@ -143,11 +137,7 @@ namespace Fenvato.Tests
                 Assert.Equal("Task Maintenance file has been saved successfully.", Assert.Single(messages));
                 Assert.Equal(new[] { "7XQ1|BA,LH|3", "8YR2||7" },
                              Utilities.LoadTaskMaintFileFCL().Select(t => string.Join("|", t.FromPCC, t.Airline, t.Days)));
-            }
-            finally
-            {
-                TestSupport.SetSetting("ApplicationMode", "DEFAULT");
-            }
+            });
         }
 
         [Fact]

@@ -145,6 +145,28 @@ namespace Fenvato.Tests
         }
 
         /// <summary>
+        /// Lays the launcher's output of a UTK task file of two PCCs (7XQ1 for BA and LH in 3 days, 8YR2 in 5) into this
+        /// program's folder and runs the test in UTK mode.
+        /// </summary>
+        public static void InUtkMode(Action test)
+        {
+            string outCopy = CopyOut();
+            SetIni(outCopy, "ApplicationMode", "UTK");
+            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"), "From PCC,Airline,Days\n7XQ1,\"BA,LH\",3\n8YR2,,5\n");
+            RunLauncher(outCopy);
+            LayTaskFiles(outCopy);
+            SetSetting("ApplicationMode", "UTK");
+            try
+            {
+                test();
+            }
+            finally
+            {
+                SetSetting("ApplicationMode", "DEFAULT");
+            }
+        }
+
+        /// <summary>
         /// Sets one appSettings value as this program reads it: Mono's RefreshSection does not reload a saved file,
         /// so the value is set in the configuration that Mono's ConfigurationManager keeps.
         /// </summary>

@@ -25,6 +25,8 @@ namespace Fenvato.Tests
             TestSupport.SetIni(outCopy, "Subject", "Queue alert, test run");
             TestSupport.SetIni(outCopy, "FailQueCategory", "C8");
             TestSupport.SetIni(outCopy, "IsSendIterationEmail", "Y");
+            TestSupport.SetIni(outCopy, "FromEmail", "queue-manager@example.com");
+            TestSupport.SetIni(outCopy, "SMTPPassword", "p#ss-w/rd:50%\\x");
 
             string output = TestSupport.RunLauncher(outCopy);
 
@@ -32,7 +34,9 @@ namespace Fenvato.Tests
             Assert.Equal("TST99", Setting(outCopy, "AgentID"));
             Assert.Equal("TaskMain", Setting(outCopy, "TaskMainFile"));
             Assert.Equal("5", Setting(outCopy, "TAUValue"));
-            Assert.Equal("Queue alert test run", Setting(outCopy, "Subject"));
+            Assert.Equal("Queue alert, test run", Setting(outCopy, "Subject"));
+            Assert.Equal("queue-manager@example.com", Setting(outCopy, "FromEmail"));
+            Assert.Equal("p#ss-w/rd:50%\\x", Setting(outCopy, "SMTPPassword"));
             Assert.Equal("C8", Setting(outCopy, "FailQueCategory"));
             Assert.Equal("Y", Setting(outCopy, "IsSendIterationEmail"));
             XElement[] tasks = XElement.Load(Path.Combine(outCopy, "TaskMain.xml")).Elements("TaskMain_1").ToArray();

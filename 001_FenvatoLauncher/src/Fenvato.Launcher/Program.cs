@@ -191,7 +191,7 @@ namespace Fenvato.QMLauncher
                 if (strLine == null)
                     break;
 
-                strLine = Regex.Replace(strLine, @"&quot;|['"",&?%\*:#/\\-]", "");
+                strLine = Regex.Replace(strLine, @"&quot;|['""]", "");
                 var str = strLine.Trim();
                 return str;
             }

@@ -22,7 +22,8 @@ namespace HostAccess
         private static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
         private readonly XDocument _host;
         private readonly List<string> _response = new List<string>();
-        private bool _signedIn;
+        // Galileo Desktop keeps its host session while it runs: a later session finds it signed on
+        private static bool _signedIn;
         private XElement _display;
         private string _workedQueue;
         private List<XElement> _queueList = new List<XElement>();
@@ -75,7 +76,7 @@ namespace HostAccess
         private void Answer(string entry)
         {
             if (entry == "OP/W*")
-                _response.Add(_signedIn ? " *GALILEO*" : "SIGN IN");
+                _response.Add(_signedIn ? "PROCEED" : "SIGN IN");
             else if (entry.StartsWith("SON/"))
             {
                 _signedIn = entry.Length > 4;
@@ -176,9 +177,19 @@ namespace HostAccess
 
         private void ListQueue(string queue)
         {
+            // a queue of more than 100 is listed by its first 100: <pcc>/<q>/F
+            bool first = queue.EndsWith("/F");
+            if (first)
+                queue = queue.Substring(0, queue.Length - 2);
+            else if (OnQueue(queue).Count() > 100)
+            {
+                _response.Add(" QUEUE " + queue + " MORE THAN 100 BFS<CARRIAGE_RETURN/>");
+                _response.Add("TO SEE THE FIRST 100 BFS  >QLD/" + queue + "/F/TS");
+                return;
+            }
             _response.Add(" QUEUE " + queue + "   NBR RECLOC AGT SURNAME<CARRIAGE_RETURN/>");
             int nbr = 1;
-            foreach (XElement pnr in OnQueue(queue))
+            foreach (XElement pnr in OnQueue(queue).Take(100))
                 _response.Add(" " + (nbr++).ToString(Invariant).PadLeft(3) + " " + Text(pnr, "RecordLocator", string.Empty) + " " + Text(pnr, "Sine", "  ") + "  " + Text(pnr, "Name", string.Empty) + "<CARRIAGE_RETURN/>");
             _response.Add("END OF DISPLAY");
         }

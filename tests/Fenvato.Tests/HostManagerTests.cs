@@ -41,6 +41,9 @@ namespace Fenvato.Tests
             HostManager.SendCommand("I");
             Assert.Equal("QUEUE EMPTY", HostManager.GetRLocByTeCommand(out sine));
             Assert.Contains("Q/7XQ1/5", TestSupport.ReadShared(Path.Combine("LogFile", "Log_HostCommands.txt")));
+
+            // a later session finds Galileo Desktop signed on: its first line is a short PROCEED
+            Assert.Equal("OK", HostManager.Connect1G());
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Fenvato.QueueManager;
+using Fenvato.QueueManager.AppCode;
 using Xunit;
 
 namespace Fenvato.Tests
@@ -145,14 +146,54 @@ namespace Fenvato.Tests
             string outCopy = TestSupport.CopyOut();
             TestSupport.SetIni(outCopy, "Timer", "1");
             TestSupport.SetIni(outCopy, "IsFailQueue", "N");
+            TestSupport.SetIni(outCopy, "IsSendIterationEmail", "Y");
+            TestSupport.RunLauncher(outCopy);
+            using (SmtpListener smtp = new SmtpListener())
+            {
+                TestSupport.RunQueueManager(outCopy, () => smtp.Messages.Count > 0);
+
+                Assert.Equal("7XQ1/5", QueuesOf(outCopy, "UNM4P1"));
+                Assert.Equal("7XQ1/10", QueuesOf(outCopy, "JS4K2P"));
+                Assert.Contains(File.ReadAllLines(Path.Combine(outCopy, "AppLog.txt")), l => l.Contains("|UNM4P1 |") && l.EndsWith("|No agent mapped |No agent matched - ZZ,LON T 020 7946 0103,,, |FAIL"));
+                Assert.DoesNotContain("QEB/7XQ1/9", TestSupport.ReadShared(Path.Combine(outCopy, "LogFile", "Log_HostCommands.txt")));
+                // the cycle's mail when iteration mails are on and no PNR went to the fail queue
+                Assert.Contains("No PNRs have been moved to the Fail Queue.", Assert.Single(smtp.Messages));
+            }
+        }
+
+        [Fact]
+        public void AQueueOfMoreThan100PnrsIsListedByItsFirst100AndWorked()
+        {
+            string outCopy = TestSupport.CopyOut();
+            TestSupport.SetIni(outCopy, "Timer", "1");
+            XDocument host = XDocument.Load(Path.Combine(outCopy, "GalileoHost.xml"));
+            for (int i = 0; i < 100; i++)
+                host.Root.Add(new XElement("Pnr", new XAttribute("RecordLocator", "JS" + i.ToString("D4")), new XAttribute("Pcc", "7XQ1"), new XAttribute("Sine", "JS"),
+                                           new XElement("Queue", "7XQ1/5")));
+            host.Save(Path.Combine(outCopy, "GalileoHost.xml"));
             TestSupport.RunLauncher(outCopy);
 
             TestSupport.RunQueueManager(outCopy, () => TestSupport.ReadShared(Path.Combine(outCopy, "AppLog.txt")).Contains("|TA3U8V |"));
 
-            Assert.Equal("7XQ1/5", QueuesOf(outCopy, "UNM4P1"));
-            Assert.Equal("7XQ1/10", QueuesOf(outCopy, "JS4K2P"));
-            Assert.Contains(File.ReadAllLines(Path.Combine(outCopy, "AppLog.txt")), l => l.Contains("|UNM4P1 |") && l.EndsWith("|No agent mapped |No agent matched - ZZ,LON T 020 7946 0103,,,> |FAIL"));
-            Assert.DoesNotContain("QEB/7XQ1/9", TestSupport.ReadShared(Path.Combine(outCopy, "LogFile", "Log_HostCommands.txt")));
+            Assert.Contains("QLD/7XQ1/5/F/TS", TestSupport.ReadShared(Path.Combine(outCopy, "LogFile", "Log_HostCommands.txt")));
+            Assert.Contains(" JS0095 JS", TestSupport.ReadShared(Path.Combine(outCopy, "LogFile", "PNR_Queue_List_1.txt")));
+            Assert.Equal("7XQ1/10", QueuesOf(outCopy, "JS0099"));
+        }
+
+        [Fact]
+        public void AnAlertReleasesTheLogItAttachesWhetherItIsSentOrNot()
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Directory.CreateDirectory("LogFile");
+            string log = Path.Combine("LogFile", "Unticketed_PNR_Log_1.csv");
+            File.WriteAllText(log, "XML Queue Manager activity log,,," + Environment.NewLine);
+
+            using (SmtpListener smtp = new SmtpListener())
+                Assert.True(SendEmail.SendUtkEmail("Unticketed PNR Results", "UTK"));
+            File.AppendAllText(log, "Run completed successfully: Y,,," + Environment.NewLine);
+            // no mail server listens now
+            Assert.False(SendEmail.SendUtkEmail("Unticketed PNR Results", "UTK"));
+            File.AppendAllText(log, "Run completed successfully: Y,,," + Environment.NewLine);
         }
 
         #region Processing controls

@@ -177,6 +177,33 @@ namespace Fenvato.Tests
         }
 
         [Fact]
+        public void MappingsScreenUsesAnExistingFileFromAnotherFolder()
+        {
+            TestSupport.LayTaskFiles();
+            string otherFolder = Path.Combine(Path.GetTempPath(), "fenvato-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(otherFolder);
+            File.Delete("OTHERMAP.xml");
+            File.Copy("AgentMapping.xml", Path.Combine(otherFolder, "OTHERMAP.xml"));
+            int rows = 0;
+            string name = null;
+
+            TestSupport.OnUiThread(() =>
+            {
+                FrmTaskMain taskMain = new FrmTaskMain();
+                taskMain.Show();
+                int row = Grid(taskMain, "dgTaskMain").Rows.Add("7XQ1", "7", "", "N", "", null);
+                TestSupport.Handler(taskMain, "dgTaskMain_CellClick", new DataGridViewCellEventArgs(6, row));
+                frmMappings mappings = OpenForm<frmMappings>();
+                TestSupport.Handler(mappings, "btnExisting_Click");
+                rows = Grid(mappings, "dgMapping").Rows.Count;
+                name = TestSupport.Field<TextBox>(mappings, "txtMapping").Text;
+            }, DialogResult.None, Path.Combine(otherFolder, "OTHERMAP.xml"));
+
+            Assert.Equal(6, rows);
+            Assert.Equal("OTHERMAP", name);
+        }
+
+        [Fact]
         public void SaveRefusesAnInvalidRowInEachScreen()
         {
             TestSupport.LayTaskFiles();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -21,7 +22,7 @@ namespace Fenvato.Tests
         /// Starts the main window on the task files laid in this program's folder; returns its action log, whether the
         /// count down runs, and the message boxes it showed.
         /// </summary>
-        private static List<string> Start(out bool countDownRuns, out List<string> messages)
+        private static List<string> Start(out bool countDownRuns, out List<string> messages, DialogResult answer = DialogResult.None)
         {
             List<string> actionLog = null;
             bool running = false;
@@ -31,7 +32,7 @@ namespace Fenvato.Tests
                 main.Show();
                 actionLog = TestSupport.Field<ListBox>(main, "lstActionLog").Items.Cast<string>().ToList();
                 running = TestSupport.Field<Timer>(main, "timer1").Enabled;
-            });
+            }, answer);
             countDownRuns = running;
             return actionLog;
         }
@@ -79,6 +80,47 @@ namespace Fenvato.Tests
             Assert.False(countDownRuns);
             Assert.Equal("Error in TaskMain file! No mapping found for PCC/Queue 7XQ1/5", Assert.Single(messages));
             Assert.Contains(File.ReadAllLines(AppLog), l => l.EndsWith("|Error in TaskMain file! No mapping found for PCC/Queue 7XQ1/5 |FAIL"));
+        }
+
+        [Fact]
+        public void AnInvalidCategoryIsLoggedAndTheStartGoesOnWhenTheUserSaysSo()
+        {
+            string outCopy = TestSupport.CopyOut();
+            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"),
+                              "From PCC,From Queue,From Category,Mapping File,Add Note,Notepad\n7XQ1,5,X1,AgentMapping.csv,N,\n");
+            TestSupport.RunLauncher(outCopy);
+            TestSupport.LayTaskFiles(outCopy);
+            File.Delete(AppLog);
+            bool countDownRuns;
+            List<string> messages;
+
+            List<string> actionLog = Start(out countDownRuns, out messages, DialogResult.Yes);
+
+            Assert.StartsWith("Task Maintenance file contains invalid values for From Category", Assert.Single(messages));
+            Assert.EndsWith("Would you like to continue?", messages[0]);
+            Assert.Contains(File.ReadAllLines(AppLog), l => l.Contains("|7XQ1 |5 |X1 |") && l.EndsWith("|FAIL"));
+            Assert.EndsWith("Loaded completed.", actionLog.Last());
+            Assert.True(countDownRuns);
+        }
+
+        [Fact]
+        public void AMissingSettingStopsTheStart()
+        {
+            TestSupport.LayTaskFiles();
+            string isMustMove = ConfigurationManager.AppSettings["IsMustMove"];
+            TestSupport.SetSetting("IsMustMove", null);
+            bool countDownRuns;
+            List<string> messages;
+            try
+            {
+                Start(out countDownRuns, out messages);
+            }
+            finally
+            {
+                TestSupport.SetSetting("IsMustMove", isMustMove);
+            }
+
+            Assert.False(countDownRuns);
         }
     }
 }

@@ -167,20 +167,23 @@ namespace Fenvato.Tests
         }
 
         /// <summary>
-        /// Sets one appSettings value as this program reads it: Mono's RefreshSection does not reload a saved file,
-        /// so the value is set in the configuration that Mono's ConfigurationManager keeps.
+        /// Sets one appSettings value (null: removes the key) as this program reads it: Mono's RefreshSection does not
+        /// reload a saved file, so the value is set in the configuration that Mono's ConfigurationManager keeps.
         /// </summary>
         public static void SetSetting(string key, string value)
         {
             object configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             Configuration config = (Configuration)configSystem.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(configSystem);
-            config.AppSettings.Settings[key].Value = value;
+            config.AppSettings.Settings.Remove(key);
+            if (value != null)
+                config.AppSettings.Settings.Add(key, value);
         }
 
         /// <summary>
-        /// Runs the action on a thread of its own, closing each message box it shows with the answer given; returns their texts.
+        /// Runs the action on a thread of its own, closing each message box it shows with the answer given, and opening
+        /// the file given in each file dialog it shows; returns the message boxes' texts.
         /// </summary>
-        public static List<string> OnUiThread(Action action, DialogResult answer = DialogResult.None)
+        public static List<string> OnUiThread(Action action, DialogResult answer = DialogResult.None, string pickFile = null)
         {
             List<string> texts = new List<string>();
             Exception failure = null;
@@ -194,6 +197,12 @@ namespace Fenvato.Tests
                         texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                         box.DialogResult = answer;
                         box.Close();
+                    }
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "DialogForm").ToList())
+                    {
+                        FileDialog files = (FileDialog)Field<CommonDialog>(dialog, "owner");
+                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(files)).Text = pickFile;
+                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { files, EventArgs.Empty });
                     }
                 };
                 closer.Start();

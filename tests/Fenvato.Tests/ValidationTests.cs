@@ -1,4 +1,6 @@
 using System.Data;
+using System.IO;
+using System.Windows.Forms;
 using Fenvato.QueueManager.AppCode;
 using Xunit;
 
@@ -43,6 +45,15 @@ namespace Fenvato.Tests
             Assert.False(Validation.IsDuplicateMapping(mappings));
             mappings.Rows.Add("0", "JS", "MARY", "", "", "", "10", "", "7XQ1", "SINE");
             Assert.True(Validation.IsDuplicateMapping(mappings));
+
+            // the start's check: two document invoice accounts placed on one queue are not a repeat
+            File.WriteAllText(Path.Combine(Application.StartupPath, "DIMAP.xml"),
+                "<DocumentElement><Mapping_1><DIAC>ACME01</DIAC><QueueNo>12</QueueNo><DestPCC>7XQ1</DestPCC><DestributedBy>DI.AC</DestributedBy></Mapping_1>" +
+                "<Mapping_1><DIAC>ACME02</DIAC><QueueNo>12</QueueNo><DestPCC>7XQ1</DestPCC><DestributedBy>DI.AC</DestributedBy></Mapping_1>" +
+                "<Mapping_1><DIX>TOURDESK</DIX><QueueNo>14</QueueNo><DestPCC>7XQ1</DestPCC><DestributedBy>DI.X</DestributedBy></Mapping_1>" +
+                "<Mapping_1><DIX>CITYDESK</DIX><QueueNo>14</QueueNo><DestPCC>7XQ1</DestPCC><DestributedBy>DI.X</DestributedBy></Mapping_1></DocumentElement>");
+            Assert.False(Validation.IsDuplicateInMapping("127XQ1DI.AC", "DIMAP"));
+            Assert.False(Validation.IsDuplicateInMapping("147XQ1DI.X", "DIMAP"));
         }
     }
 }

@@ -88,8 +88,7 @@ namespace Fenvato.QueueManager
 
                     Application.DoEvents();
 
-                    string strExt = Path.GetExtension(strFile);
-                    txtMapping.Text = strFile.Substring(0, (strFile.Length - strExt.Length)).Trim();
+                    txtMapping.Text = Path.GetFileNameWithoutExtension(strFile).Trim();
                     txtMapping.Enabled = false;
                 }
             }
@@ -118,7 +117,7 @@ namespace Fenvato.QueueManager
 
                 if (oFile.ShowDialog() == DialogResult.OK)
                 {
-                    return oFile.SafeFileName;
+                    return oFile.FileName;
                 }
             }
             catch (Exception ex)

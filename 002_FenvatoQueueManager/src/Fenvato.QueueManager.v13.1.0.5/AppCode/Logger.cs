@@ -255,7 +255,8 @@ namespace Fenvato.QueueManager.AppCode
             }
             catch (Exception e)
             {
-                MakeEntry(e.StackTrace.ToString(), false);
+                // to the activity log: the error log would probe its versions again
+                MakeEntry("", "", "", "", "", "", "", "", "", "", e.Message, "false");
                 return j;
             }
         }

@@ -11,6 +11,8 @@ namespace Fenvato.QueueManager.AppCode
     {
         public static bool SendUtkEmail(string strMsg, string sFileType = null, string subject = null)
         {
+            MailMessage obj = null;
+            SmtpClient sc = null;
             try
             {
                 if (ConfigurationManager.AppSettings["EmailAlert1"].Equals(string.Empty) | ConfigurationManager.AppSettings["SMTPServer"].Equals(string.Empty) | ConfigurationManager.AppSettings["FromEmail"].Equals(string.Empty))
@@ -18,8 +20,8 @@ namespace Fenvato.QueueManager.AppCode
                     return false;
                 }
 
-                MailMessage obj = new MailMessage();
-                SmtpClient sc = new SmtpClient(ConfigurationManager.AppSettings["SMTPServer"]);
+                obj = new MailMessage();
+                sc = new SmtpClient(ConfigurationManager.AppSettings["SMTPServer"]);
 
                 obj.From = new MailAddress(ConfigurationManager.AppSettings["FromEmail"]);
                 obj.To.Add(ConfigurationManager.AppSettings["EmailAlert1"]);
@@ -79,6 +81,17 @@ namespace Fenvato.QueueManager.AppCode
             catch (Exception)
             {
                 return false;
+            }
+            finally
+            {
+                // releases the attached log: Mono's MailMessage.Dispose leaves the attachments open
+                if (obj != null)
+                {
+                    obj.Attachments.Dispose();
+                    obj.Dispose();
+                }
+                if (sc != null)
+                    sc.Dispose();
             }
         }
     }

@@ -658,9 +658,11 @@ namespace Fenvato.QueueManager
                             if (tmlineobj.FromCategory != "" & !Validation.ValidateCategory(tmlineobj.FromCategory.Trim()))
                             {
                                 Logger.MakeEntry("", tmlineobj.FromPCC, tmlineobj.FromQueue, tmlineobj.FromCategory, "", "", "", "", "", "", Resources.Task_Maintenance_file_contains_invalid_values_for_From_Category, "false");
-                                if (MessageBox.Show(Resources.Task_Maintenance_file_contains_invalid_values_for_From_Category + " \n Would you like to continue?", Resources.App_Name, MessageBoxButtons.YesNo) == DialogResult.Yes)
+                                if (MessageBox.Show(Resources.Task_Maintenance_file_contains_invalid_values_for_From_Category + " \n Would you like to continue?", Resources.App_Name, MessageBoxButtons.YesNo) == DialogResult.No)
+                                {
+                                    Application.Exit();
                                     return false;
-                                Application.Exit();
+                                }
                             }
                             if (tmlineobj.AddNote.ToUpper() == "Y" & tmlineobj.Notepad == "")
                             {
@@ -853,6 +855,7 @@ namespace Fenvato.QueueManager
             catch (Exception ex)
             {
                 Logger.MakeEntry(ex.Message);
+                return false;
             }
             return true;
         }
@@ -1067,21 +1070,18 @@ namespace Fenvato.QueueManager
                 String mailSubject = string.Empty;
                 List<string> arrPCC = Utilities.listPCC();
                 string pccString = String.Join(", ", arrPCC.ToArray());
-                if (_FailPNRsLog.Length > 0)
+                if (blnFailedPNRMoved)
                 {
-                    if (blnFailedPNRMoved)
-                    {
-                        mailSubject = DateTime.Now.ToString("G") + " " + pccString + " PNR(s) moved to Fail Queue - Queue Manager";
-                        mailBody = "Attached is the list of PNRs that have been moved to the Fail Queue. Please refer to the 'Reason for Failure' field and update the required files.<BR><BR>Queue Manager<BR>Support Team";
-                        Logger.MakeFailPNREntry(_FailPNRsLog.ToString());
-                        SendEmail.SendUtkEmail(mailBody, "FailQueueLog", mailSubject);
-                    }
-                    else if(ConfigurationManager.AppSettings["IsSendIterationEmail"].Equals("Y"))
-                    {
-                        mailSubject = DateTime.Now.ToString("G") + " " + pccString + " PNR(s) not moved to Fail Queue - Queue Manager";
-                        mailBody = "No PNRs have been moved to the Fail Queue." + Environment.NewLine + Environment.NewLine + "Queue Manager" + Environment.NewLine + "Support Team";
-                        SendEmail.SendUtkEmail(mailBody, "", mailSubject);
-                    }
+                    mailSubject = DateTime.Now.ToString("G") + " " + pccString + " PNR(s) moved to Fail Queue - Queue Manager";
+                    mailBody = "Attached is the list of PNRs that have been moved to the Fail Queue. Please refer to the 'Reason for Failure' field and update the required files.<BR><BR>Queue Manager<BR>Support Team";
+                    Logger.MakeFailPNREntry(_FailPNRsLog.ToString());
+                    SendEmail.SendUtkEmail(mailBody, "FailQueueLog", mailSubject);
+                }
+                else if(ConfigurationManager.AppSettings["IsSendIterationEmail"].Equals("Y"))
+                {
+                    mailSubject = DateTime.Now.ToString("G") + " " + pccString + " PNR(s) not moved to Fail Queue - Queue Manager";
+                    mailBody = "No PNRs have been moved to the Fail Queue." + Environment.NewLine + Environment.NewLine + "Queue Manager" + Environment.NewLine + "Support Team";
+                    SendEmail.SendUtkEmail(mailBody, "", mailSubject);
                 }
                 
                 if (_endProgram)
@@ -1559,7 +1559,7 @@ namespace Fenvato.QueueManager
                     {
                         HostManager.SendCommand(_hostCommand);
                         Logger.MakeEntry(Environment.NewLine + HostManager.FormattedTeResponse(), "List PNR");
-                        while (HostManager.FormattedTeResponse().IndexOf("END OF DISPLAY", System.StringComparison.Ordinal) <= -1 || HostManager.FormattedTeResponse().IndexOf("TO SEE THE NEXT 100 BFS", System.StringComparison.Ordinal) < 0)
+                        while (HostManager.FormattedTeResponse().IndexOf("END OF DISPLAY", System.StringComparison.Ordinal) <= -1 && HostManager.FormattedTeResponse().IndexOf("TO SEE THE NEXT 100 BFS", System.StringComparison.Ordinal) < 0)
                         {
                             _hostCommand = "MR";
                             HostManager.SendCommand(_hostCommand);

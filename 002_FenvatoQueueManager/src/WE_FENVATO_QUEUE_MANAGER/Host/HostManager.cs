@@ -89,18 +89,18 @@ namespace Fenvato.QueueManager.Host
                 buffer = GetTeResponseLine(0);
             }
 
-            if (buffer != null && buffer.Substring(0, 7).Equals("SIGN IN"))
+            if (buffer != null && buffer.StartsWith("SIGN IN"))
             {
                 SendCommand("SON/" + ConfigurationManager.AppSettings["AgentID"].Trim());
                 buffer = GetTeResponseLine(0);
-                if (buffer != null && buffer.Substring(0, 10).Equals(" *GALILEO*")) return "OK";
+                if (buffer != null && buffer.StartsWith(" *GALILEO*")) return "OK";
                 else return "Failed to connect Galileo Host. Please contact administrator!";
             }
-            else if (buffer != null && buffer.Substring(0, 8).Equals("*APOLLO*"))
+            else if (buffer != null && buffer.StartsWith("*APOLLO*"))
             {
                 return "Keyboard Mode is Apollo. Please contact administrator!";
             }
-            else if (buffer != null && buffer.Substring(0, 10).Equals(" *GALILEO*"))
+            else if (buffer != null && buffer.StartsWith(" *GALILEO*"))
             {
                 return "OK";
             }
@@ -274,7 +274,7 @@ namespace Fenvato.QueueManager.Host
                     return cust;
                 }
             }
-            return cust;
+            return string.Empty;
         }
 
         public static string readDIAC_DIX(bool isDiac, bool isDix, out string DIX)

@@ -105,7 +105,7 @@ namespace Fenvato.QueueManager.AppCode
                     destinationAgent = map.AgentName;
                 }
 
-                if (map.DistributedBy.Equals("DIAC"))
+                if (map.DistributedBy.Equals("DI.AC"))
                 {
                     destinationAgent = map.DIAC;
                 }
@@ -113,7 +113,7 @@ namespace Fenvato.QueueManager.AppCode
                 {
                     destinationAgent = map.CI;
                 }
-                if (map.DistributedBy.Equals("DIX"))
+                if (map.DistributedBy.Equals("DI.X"))
                 {
                     destinationAgent = map.DIX;
                 }

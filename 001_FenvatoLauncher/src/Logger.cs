@@ -17,8 +17,8 @@ namespace QMLauncher
         {
             StreamWriter objStreamWriter;
             
-            objStreamWriter = new StreamWriter(LauncherLogFile, true);
             string sPath = Path.Combine(SAppPath, LauncherLogFile + ".txt");
+            objStreamWriter = new StreamWriter(sPath, true);
             _objFile = new FileInfo(sPath);
 
                     try

@@ -91,6 +91,7 @@ namespace Fenvato.QMLauncher
                 Logger.MakeEntry(e.Message, false);
                 Console.WriteLine(@"Error in TaskMain File -" + e.Message);
                 Console.ReadKey();
+                throw;
             }
             return null;
         }
@@ -204,7 +205,7 @@ namespace Fenvato.QMLauncher
             string smtpPassword = string.Empty;
             try
             {
-                var input = new StreamReader("Settings.ini");
+                using (var input = new StreamReader("Settings.ini"))
                 while ((strLine = ReadLine(input)) != null)
                 {
                    
@@ -328,6 +329,7 @@ namespace Fenvato.QMLauncher
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
 

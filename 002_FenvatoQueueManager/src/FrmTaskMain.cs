@@ -185,7 +185,7 @@ namespace Fenvato.QueueManager
                         if (!row.IsNewRow)
                             for (int k = 0; k < datagrid.Columns.Count; k++)
                             {
-                                if (row.Cells[k].Value == null || row.Cells[k].Value == (object)"")
+                                if (row.Cells[k].Value == null || row.Cells[k].Value.ToString() == "")
                                 {
                                     if (datagrid.Columns[k].Name == "FPCC" && flag == true)
                                     {
@@ -357,6 +357,7 @@ namespace Fenvato.QueueManager
             catch (Exception ex)
             {
                 Logger.MakeEntry(ex.Message + " frmTaskMain.cs", false);
+                MessageBox.Show(ex.Message, Resources.App_Name);
             }
         }
 

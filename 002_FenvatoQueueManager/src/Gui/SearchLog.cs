@@ -54,6 +54,7 @@ namespace Fenvato.QueueManager.Gui
             catch (Exception ex)
             {
                 Logger.MakeEntry(ex.Message + " SearchLog.cs", false);
+                MessageBox.Show(ex.Message, Resources.App_Name);
             }
         }
 

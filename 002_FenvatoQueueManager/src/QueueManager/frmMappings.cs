@@ -36,11 +36,11 @@ namespace Fenvato.QueueManager
                     }
                     else
                     {
+                        ResetScreen();
                         ImportMapping((string)(selectedRowsTM.Value + ".xml"));
                         txtMapping.Text = selectedRowsTM.Value.ToString();
                         txtMapping.Enabled = false;
                         groupBox2.Enabled = false;
-                        ResetScreen();
                     }
                 }
 
@@ -197,10 +197,13 @@ namespace Fenvato.QueueManager
         }
 
         /// <summary>
-        /// Resets the forms.
+        /// Resets the forms: an empty grid and a new file name.
         /// </summary>
         private void ResetScreen()
         {
+            dgMapping.Rows.Clear();
+            txtMapping.Text = string.Empty;
+            txtMapping.Enabled = true;
             groupBox1.Visible = true;
             this.Width = 943;
             this.Height = 522;
@@ -373,7 +376,7 @@ namespace Fenvato.QueueManager
 
                     if (!bEmptyMapping && bValidates)
                     {
-                        dt.WriteXml(txtMapping.Text.Trim() + ".xml");
+                        dt.WriteXml(Path.Combine(Application.StartupPath, txtMapping.Text.Trim() + ".xml"));
                         selectedRowsTM.Value = txtMapping.Text.Trim();
                         selectedRowsTM.Items.AddRange(new object[] { selectedRowsTM.Value });
                         MessageBox.Show("Mapping file has been saved successfully", Properties.Resources.App_Name);
@@ -384,6 +387,7 @@ namespace Fenvato.QueueManager
             catch (Exception ex)
             {
                 Logger.MakeEntry("", "", "", "", "", "", "", "", "", "", ex.Message, "false");
+                MessageBox.Show(ex.Message, Properties.Resources.App_Name);
             }
         }
 

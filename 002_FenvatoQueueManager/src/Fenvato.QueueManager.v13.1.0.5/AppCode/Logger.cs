@@ -27,9 +27,10 @@ namespace Fenvato.QueueManager.AppCode
         public static bool MakeFailPNREntry(string strMessage)
         {
             StreamWriter swFile = new StreamWriter(Path.Combine("LogFile", "Fail_Queue_Log.csv"), false);
-            StreamWriter swFileA = new StreamWriter(Path.Combine("LogFile", "Fail_Queue_Log_Archive_1.csv"), true);
+            StreamWriter swFileA = null;
             try
             {
+                swFileA = new StreamWriter(Path.Combine("LogFile", "Fail_Queue_Log_Archive_1.csv"), true);
                 swFile.Write(strMessage);
                 swFileA.Write(strMessage);
 
@@ -40,7 +41,8 @@ namespace Fenvato.QueueManager.AppCode
             finally
             {
                 swFile.Close();
-                swFileA.Close();
+                if (swFileA != null)
+                    swFileA.Close();
                 GC.Collect();
             }
             return true;

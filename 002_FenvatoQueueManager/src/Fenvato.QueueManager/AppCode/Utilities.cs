@@ -25,7 +25,7 @@ namespace Fenvato.QueueManager.AppCode
                 foreach (XElement el in mapping)
                 {
                     toPccQStr = toPccQStr.Equals(string.Empty) ? string.Empty : toPccQStr + "+";
-                    toPccQStr = !string.IsNullOrEmpty((string)el.Element("Category").Value) ? toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category").Value : toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    toPccQStr = !string.IsNullOrEmpty((string)el.Element("Category")) ? toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
                         LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
@@ -36,14 +36,15 @@ namespace Fenvato.QueueManager.AppCode
                     else
                         LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
-                        LstToPccQueueCat[2] = (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
-                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category");
                 }
                 return toPccQStr;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.MakeEntry(ex.Message + " Utilities.cs", false);
                 return "";
             }
         }
@@ -61,7 +62,7 @@ namespace Fenvato.QueueManager.AppCode
                 foreach (XElement el in mapping)
                 {
                     toPccQStr = toPccQStr.Equals(string.Empty) ? string.Empty : toPccQStr + "+";
-                    toPccQStr = !string.IsNullOrEmpty((string)el.Element("Category").Value) ? toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category").Value : toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    toPccQStr = !string.IsNullOrEmpty((string)el.Element("Category")) ? toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
                         LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
@@ -72,14 +73,15 @@ namespace Fenvato.QueueManager.AppCode
                     else
                         LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
-                        LstToPccQueueCat[2] = (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
-                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category");
                 }
                 return toPccQStr;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.MakeEntry(ex.Message + " Utilities.cs", false);
                 return "";
             }
         }
@@ -101,7 +103,7 @@ namespace Fenvato.QueueManager.AppCode
                 foreach (XElement el in mapping)
                 {
                     strQ = strQ.Equals(string.Empty) ? string.Empty : strQ + "+";
-                    strQ = !string.IsNullOrEmpty((string)el.Element("Category").Value) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category").Value : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
                         LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
@@ -112,14 +114,15 @@ namespace Fenvato.QueueManager.AppCode
                     else
                         LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
-                        LstToPccQueueCat[2] = (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
-                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category");
                 }
                 return strQ;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.MakeEntry(ex.Message + " Utilities.cs", false);
                 return "";
             }
         }
@@ -152,12 +155,12 @@ namespace Fenvato.QueueManager.AppCode
                 field = "DI.AC, ";
 
                 if(mapping2.Any())
-                field = "DI.X, ";
+                field += "DI.X, ";
 
                 foreach (XElement el in mapping1)
                 {
                     strQ = strQ.Equals(string.Empty) ? string.Empty : strQ + "+";
-                    strQ = !string.IsNullOrEmpty((string)el.Element("Category").Value) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category").Value : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
                         LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
@@ -168,15 +171,15 @@ namespace Fenvato.QueueManager.AppCode
                     else
                         LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
-                        LstToPccQueueCat[2] = (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
-                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category");
                 }
                 
                 foreach (XElement el in mapping2)
                 {
                     strQ = strQ.Equals(string.Empty) ? string.Empty : strQ + "+";
-                    strQ = !string.IsNullOrEmpty((string)el.Element("Category").Value) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category").Value : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
                         LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
@@ -187,15 +190,16 @@ namespace Fenvato.QueueManager.AppCode
                     else
                         LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
-                        LstToPccQueueCat[2] = (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
-                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category").Value;
+                        LstToPccQueueCat[2] = LstToPccQueueCat[2] + "," + (string)el.Element("Category");
                 }
                 
                 return strQ;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.MakeEntry(ex.Message + " Utilities.cs", false);
                 return "";
             }
         }
@@ -296,7 +300,7 @@ namespace Fenvato.QueueManager.AppCode
                                           Days =  (el.Element("Days").Value) 
                                       };
               
-                    return TaskMainDetails;
+                    return TaskMainDetails.ToList();
             }
             catch (Exception)
             {

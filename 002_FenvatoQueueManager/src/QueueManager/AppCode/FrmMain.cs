@@ -30,7 +30,7 @@ namespace Fenvato.QueueManager
         private static string _firstErrRLoc = string.Empty;
         private static string _currentRLoc = string.Empty;
         private static int _currentCounter = 0;
-        private static int CounterToProceed = Convert.ToInt16(ConfigurationManager.AppSettings["Timer"]);
+        private static int CounterToProceed = string.IsNullOrWhiteSpace(ConfigurationManager.AppSettings["Timer"]) ? 0 : Convert.ToInt16(ConfigurationManager.AppSettings["Timer"]);
         private static bool _endProgram = false;
         private static string _currentPcc = string.Empty;
         private IContainer components = null;
@@ -926,7 +926,7 @@ namespace Fenvato.QueueManager
                         if (HostManager.FormattedTeResponse().IndexOf("BOOKING FILES ON QUEUE", System.StringComparison.Ordinal) < 0)
                         {
                             _errorResponse = "Error message: Unable to move PNRs in PCC '" + otaskMain.FromPCC + "' please manually check PNRs.";
-                            MessageBox.Show(_hostResponse, Resources.App_Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(_errorResponse, Resources.App_Name, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         else
                             boolsendEmail = true;
@@ -1389,10 +1389,10 @@ namespace Fenvato.QueueManager
                                         }
                                         else
                                         {
-                                            AddActionLog(_currentRLoc + ": moved to fail queue -" + strSearchtoQueue, true);
+                                            AddActionLog(_currentRLoc + ": moved to fail queue -" + _hostCommand.Substring(4), true);
                                             _pnrMoveToFailQSuccess++;
                                             RefreshCounter();
-                                            Logger.MakeEntry(_currentRLoc, oTaskMain.FromPCC, oTaskMain.FromQueue, oTaskMain.FromCategory, "", "", "", ConfigurationManager.AppSettings["FailQueNum"], ConfigurationManager.AppSettings["FailQueCategory"], "PNR Moved to Fail Queue!", strerrorre, "false");
+                                            Logger.MakeEntry(_currentRLoc, oTaskMain.FromPCC, oTaskMain.FromQueue, oTaskMain.FromCategory, "", "", "", ConfigurationManager.AppSettings["FailQueNum"], ConfigurationManager.AppSettings["FailQueCategory"], "PNR Moved to Fail Queue!", strerrorre, "true");
 
                                             // Append log for fail PNR.
                                             if (_FailPNRsLog.Length.Equals(0))

@@ -204,6 +204,7 @@ namespace Fenvato.QueueManager.Host
                     strSearch = strSearch.Replace(Environment.NewLine, string.Empty);
                     strSearch = strSearch.Replace(".", string.Empty);
                     strSearch = strSearch.Substring(26).Substring(1, strSearch.Substring(26).Length - 1);
+                    break;
                 }
             }
             return strSearch;

@@ -37,6 +37,17 @@ namespace Fenvato.Tests
             return actionLog;
         }
 
+        /// <summary>
+        /// Has the launcher convert a task file of this one row in the copy, and lays its output in this program's folder.
+        /// </summary>
+        private static void LayTaskRow(string outCopy, string row)
+        {
+            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"),
+                              "From PCC,From Queue,From Category,Mapping File,Add Note,Notepad\n" + row + "\n");
+            TestSupport.RunLauncher(outCopy);
+            TestSupport.LayTaskFiles(outCopy);
+        }
+
         [Fact]
         public void QueueManagerStartsOnTheShippedFilesAndLoadsThem()
         {
@@ -56,10 +67,7 @@ namespace Fenvato.Tests
         public void BadTaskFileStopsTheStartAndIsLogged()
         {
             string outCopy = TestSupport.CopyOut();
-            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"),
-                              "From PCC,From Queue,From Category,Mapping File,Add Note,Notepad\n7X@1,5,,AgentMapping.csv,N,\n");
-            TestSupport.RunLauncher(outCopy);
-            TestSupport.LayTaskFiles(outCopy);
+            LayTaskRow(outCopy, "7X@1,5,,AgentMapping.csv,N,");
             File.Delete(AppLog);
             bool countDownRuns;
             List<string> messages;
@@ -70,10 +78,7 @@ namespace Fenvato.Tests
             Assert.Equal("Task Maintenance file contains invalid values for From PCC 7X@1", Assert.Single(messages));
             Assert.Contains(File.ReadAllLines(AppLog), l => l.Contains("|7X@1 |5 |") && l.EndsWith("invalid values for From PCC |FAIL"));
 
-            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"),
-                              "From PCC,From Queue,From Category,Mapping File,Add Note,Notepad\n7XQ1,5,,Missing.csv,N,\n");
-            TestSupport.RunLauncher(outCopy);
-            TestSupport.LayTaskFiles(outCopy);
+            LayTaskRow(outCopy, "7XQ1,5,,Missing.csv,N,");
 
             Start(out countDownRuns, out messages);
 
@@ -86,10 +91,7 @@ namespace Fenvato.Tests
         public void AnInvalidCategoryIsLoggedAndTheStartGoesOnWhenTheUserSaysSo()
         {
             string outCopy = TestSupport.CopyOut();
-            File.WriteAllText(Path.Combine(outCopy, "Launcher", "TaskMain.csv"),
-                              "From PCC,From Queue,From Category,Mapping File,Add Note,Notepad\n7XQ1,5,X1,AgentMapping.csv,N,\n");
-            TestSupport.RunLauncher(outCopy);
-            TestSupport.LayTaskFiles(outCopy);
+            LayTaskRow(outCopy, "7XQ1,5,X1,AgentMapping.csv,N,");
             File.Delete(AppLog);
             bool countDownRuns;
             List<string> messages;

@@ -134,11 +134,11 @@ namespace Fenvato.QMLauncher
             return fields;
         }
 
-        public static void ConvertMappingToXML(List<string> FileContent)
+        public static void ConvertMappingToXML(List<string> mappingFileNames)
         {
             try
             {
-                foreach (string filepath in FileContent)
+                foreach (string filepath in mappingFileNames)
                 {
 
                     if (File.Exists(filepath + ".csv"))

@@ -342,7 +342,7 @@ namespace Fenvato.QueueManager
             this.SearchToolStripMenuItem.Name = "SearchToolStripMenuItem";
             this.SearchToolStripMenuItem.Size = new System.Drawing.Size(52, 20);
             this.SearchToolStripMenuItem.Text = "Search";
-            this.SearchToolStripMenuItem.Click += new System.EventHandler(this.AboutToolStripMenuItemClick);
+            this.SearchToolStripMenuItem.Click += new System.EventHandler(this.SearchToolStripMenuItemClick);
             // 
             // aboutToolStripMenuItem1
             // 

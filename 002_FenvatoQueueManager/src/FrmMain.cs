@@ -149,7 +149,7 @@ namespace Fenvato.QueueManager
                             lines.RemoveAt(0);
                             lines.RemoveAt(0);
                             lines.RemoveAt(0);
-                            XElement docS2Z = new XElement("DocumentElement",
+                            XElement failLogDoc = new XElement("DocumentElement",
                                             from rec in lines
                                             let array = new { rec, fields = rec.Split(',') }
                                             select
@@ -159,7 +159,7 @@ namespace Fenvato.QueueManager
                                                 new XElement("ToFailQueue", array.fields[2].Trim()),
                                                 new XElement("ToFailCat", array.fields[3].Trim()),
                                                 new XElement("PNR", array.fields[4].Trim())));
-                            var tasklist = from el in docS2Z.Descendants("Logs")
+                            var tasklist = from el in failLogDoc.Descendants("Logs")
                                            select new TaskMain
                                            {
                                                FromPCC = (string)el.Element("FromPCC"),
@@ -337,8 +337,8 @@ namespace Fenvato.QueueManager
                 sb.Append(dispString);
                 sb.Append(Environment.NewLine);
 
-                var taskMainPCcDoc = XElement.Load(ConfigurationManager.AppSettings["TaskMainFile"] + ".xml");
-                var pcclist = from el in taskMainPCcDoc.Descendants("TaskMain_1")
+                var xmlDoc = XElement.Load(ConfigurationManager.AppSettings["TaskMainFile"] + ".xml");
+                var pcclist = from el in xmlDoc.Descendants("TaskMain_1")
                               select el.Element("FPCC").Value;
                 pcclist = pcclist.Distinct();
                 if (pcclist.Count() > 1)
@@ -356,14 +356,14 @@ namespace Fenvato.QueueManager
                     sb.Append(Environment.NewLine);
                 }
 
-                var taskMainDoc = from el in taskMainPCcDoc.Descendants("TaskMain_1")
-                                  select el.Element("mappingFile").Value;
-                taskMainDoc = taskMainDoc.Distinct();
+                var mappingFiles = from el in xmlDoc.Descendants("TaskMain_1")
+                                   select el.Element("mappingFile").Value;
+                mappingFiles = mappingFiles.Distinct();
                 
-                foreach (string mapfile in taskMainDoc)
+                foreach (string mapfile in mappingFiles)
                 {
-                    taskMainPCcDoc = XElement.Load(mapfile + ".xml");
-                    var mappingList = from el in taskMainPCcDoc.Descendants("Mapping_1")
+                    xmlDoc = XElement.Load(mapfile + ".xml");
+                    var mappingList = from el in xmlDoc.Descendants("Mapping_1")
                                       select el.Element("DestPCC").Value;
                     mappingList = mappingList.Distinct();
                     if (mappingList.Count() > 1)
@@ -440,16 +440,16 @@ namespace Fenvato.QueueManager
                             }
                         }
                         HashSet<string> lstUniqueMappingFiles = new HashSet<string>(lstMappingFiles);
-                        foreach (string i_strMappingFile in lstUniqueMappingFiles)
+                        foreach (string strMappingFile in lstUniqueMappingFiles)
                         {
-                            XElement mappingdoc = XElement.Load(Path.Combine(Application.StartupPath, i_strMappingFile + ".xml"));
+                            XElement mappingdoc = XElement.Load(Path.Combine(Application.StartupPath, strMappingFile + ".xml"));
                             IEnumerable<Mapping> mappinglist = Utilities.LoadMappingFile(mappingdoc);
-                            foreach (Mapping i_strMapping in mappinglist)
+                            foreach (Mapping mappingLine in mappinglist)
                             {
-                                string strMappingqueuecat = i_strMapping.QueueNo.Trim() + "/" + i_strMapping.Category.Trim();
+                                string strMappingqueuecat = mappingLine.QueueNo.Trim() + "/" + mappingLine.Category.Trim();
                                 if (strConfigFailQCat.Equals(strMappingqueuecat))
                                 {
-                                    strf = strf + i_strMappingFile + "                         " + strMappingqueuecat + "\n";
+                                    strf = strf + strMappingFile + "                         " + strMappingqueuecat + "\n";
                                     boolErrfound = true;
                                 }
                             }
@@ -1356,11 +1356,11 @@ namespace Fenvato.QueueManager
 
                             if (blnFailedMove)
                             {
-                                string strerrorre = string.Empty;
+                                string strErrorResponse = string.Empty;
                                 if (_firstErrRLoc.Length.Equals(0))
                                     _firstErrRLoc = _currentRLoc;
 
-                                strerrorre = _hostResponse;
+                                strErrorResponse = _hostResponse;
                                 string temp = HostManager.GetRLocByTeCommand(out agentSine);
                                 if (temp.Equals(_currentRLoc))
                                 {
@@ -1381,7 +1381,7 @@ namespace Fenvato.QueueManager
                                         if (_hostResponse.IndexOf("ON QUEUE- " + _currentRLoc, System.StringComparison.Ordinal) < 0 && _hostResponse.IndexOf(strQueueToVerify, System.StringComparison.Ordinal) < 0)
                                         {
                                             HostManager.SendCommand("I");
-                                            Logger.MakeEntry(_currentRLoc, oTaskMain.FromPCC, oTaskMain.FromQueue, oTaskMain.FromCategory, "", "", "", ConfigurationManager.AppSettings["FailQueNum"], ConfigurationManager.AppSettings["FailQueCategory"], "PNR Failed to Move Fail Queue!", strerrorre, "false");
+                                            Logger.MakeEntry(_currentRLoc, oTaskMain.FromPCC, oTaskMain.FromQueue, oTaskMain.FromCategory, "", "", "", ConfigurationManager.AppSettings["FailQueNum"], ConfigurationManager.AppSettings["FailQueCategory"], "PNR Failed to Move Fail Queue!", strErrorResponse, "false");
                                             AddActionLog(_currentRLoc + ": failed to move fail queue/category -" + strSearchtoQueue, true);
                                             _pnrMoveToFailQFail++;
                                             RefreshCounter();
@@ -1392,7 +1392,7 @@ namespace Fenvato.QueueManager
                                             AddActionLog(_currentRLoc + ": moved to fail queue -" + _hostCommand.Substring(4), true);
                                             _pnrMoveToFailQSuccess++;
                                             RefreshCounter();
-                                            Logger.MakeEntry(_currentRLoc, oTaskMain.FromPCC, oTaskMain.FromQueue, oTaskMain.FromCategory, "", "", "", ConfigurationManager.AppSettings["FailQueNum"], ConfigurationManager.AppSettings["FailQueCategory"], "PNR Moved to Fail Queue!", strerrorre, "true");
+                                            Logger.MakeEntry(_currentRLoc, oTaskMain.FromPCC, oTaskMain.FromQueue, oTaskMain.FromCategory, "", "", "", ConfigurationManager.AppSettings["FailQueNum"], ConfigurationManager.AppSettings["FailQueCategory"], "PNR Moved to Fail Queue!", strErrorResponse, "true");
 
                                             // Append log for fail PNR.
                                             if (_FailPNRsLog.Length.Equals(0))
@@ -1408,7 +1408,7 @@ namespace Fenvato.QueueManager
                                                 _FailPNRsLog.Append(Environment.NewLine);
                                             _FailPNRsLog.Append(_currentPcc + "," + oTaskMain.SourceQ + "," + ConfigurationManager.AppSettings["FailQueNum"].Trim() + "," +
                                                                     ConfigurationManager.AppSettings["FailQueCategory"].Trim() + "," + _currentRLoc + "," + DateTime.Now.ToString("G") +
-                                                                    "," + strerrorre);
+                                                                    "," + strErrorResponse);
                                             blnFailedPNRMoved = true;
                                             return false;
                                         }
@@ -1416,7 +1416,7 @@ namespace Fenvato.QueueManager
                                     else
                                     {
                                         HostManager.SendCommand("I");
-                                        Logger.MakeEntry(_currentRLoc, oTaskMain.FromPCC, oTaskMain.FromQueue, oTaskMain.FromCategory, arrReportComponents[0], arrReportComponents[1], arrReportComponents[2], "", "", "Failed to move PNR!", strerrorre, "false");
+                                        Logger.MakeEntry(_currentRLoc, oTaskMain.FromPCC, oTaskMain.FromQueue, oTaskMain.FromCategory, arrReportComponents[0], arrReportComponents[1], arrReportComponents[2], "", "", "Failed to move PNR!", strErrorResponse, "false");
                                         return false;
                                     }
                                 }
@@ -1650,7 +1650,7 @@ namespace Fenvato.QueueManager
             frmTask.Show();
         }
 
-        private void AboutToolStripMenuItemClick(object sender, EventArgs e)
+        private void SearchToolStripMenuItemClick(object sender, EventArgs e)
         {
             SearchLog searchLog = new SearchLog();
             searchLog.Show();
@@ -1818,12 +1818,12 @@ namespace Fenvato.QueueManager
 
         private void button1_Click(object sender, EventArgs e)
         {
-            String pccString;
+            String userName;
             if(MessageBox.Show("Are you sure you want to cancel this progress?"+Environment.NewLine+Environment.NewLine+"Click Yes to proceed with cancelling"+Environment.NewLine+Environment.NewLine+"Or"+Environment.NewLine+Environment.NewLine+"Click No to continuing process","Cancel queuing unticketed PNRs", MessageBoxButtons.YesNo,MessageBoxIcon.Asterisk) == DialogResult.Yes)
             {   
                 
-                pccString = WindowsIdentity.GetCurrent().Name.ToString();
-                _errorResponse = "Error message: Processing cancelled at " + DateTime.Now.ToString("G") + " by " + pccString + ".,,,";
+                userName = WindowsIdentity.GetCurrent().Name.ToString();
+                _errorResponse = "Error message: Processing cancelled at " + DateTime.Now.ToString("G") + " by " + userName + ".,,,";
                 _endProgram = true;
             }
         }

@@ -69,10 +69,10 @@ namespace Fenvato.QueueManager
                     if (File.Exists(ConfigurationManager.AppSettings["TaskMainFile"] + ".xml"))
                     {
                         var xfile = System.Xml.Linq.XElement.Load(ConfigurationManager.AppSettings["TaskMainFile"] + ".xml");
-                        var products = from product in xfile.Descendants("TaskMain_1")
-                                       select product.Element("mappingFile").Value;
-                        products = products.Distinct();
-                        foreach (string mf in products)
+                        var mappingFiles = from task in xfile.Descendants("TaskMain_1")
+                                           select task.Element("mappingFile").Value;
+                        mappingFiles = mappingFiles.Distinct();
+                        foreach (string mf in mappingFiles)
                         {
                             mappingFile.Items.AddRange(new object[] { mf });
                         }

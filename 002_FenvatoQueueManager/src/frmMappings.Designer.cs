@@ -15,16 +15,16 @@ namespace Fenvato.QueueManager
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        private DataGridViewComboBoxCell selectedRowsTM = null;
+        private DataGridViewComboBoxCell mappingFileCell = null;
 
         /// <summary>
         /// Constructor
         /// </summary>
-        /// <param name="selectedRows"> Destribution by type.</param>
-        public frmMappings(DataGridViewComboBoxCell selectedRows)
+        /// <param name="mappingFileCell">The mapping file cell of the task row.</param>
+        public frmMappings(DataGridViewComboBoxCell mappingFileCell)
         {
             InitializeComponent();
-            selectedRowsTM = selectedRows;
+            this.mappingFileCell = mappingFileCell;
         }
 
         /// <summary>

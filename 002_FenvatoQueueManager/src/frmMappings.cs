@@ -28,17 +28,17 @@ namespace Fenvato.QueueManager
                 this.Width = 303;
                 this.Height = 89;
 
-                if (selectedRowsTM.Value != null)
+                if (mappingFileCell.Value != null)
                 {
-                    if (!File.Exists(selectedRowsTM.Value + ".xml"))
+                    if (!File.Exists(mappingFileCell.Value + ".xml"))
                     {
-                        MessageBox.Show(selectedRowsTM.Value + ".xml File not exists! Please create new task main file.", "Mapping Error");
+                        MessageBox.Show(mappingFileCell.Value + ".xml File not exists! Please create new task main file.", "Mapping Error");
                     }
                     else
                     {
                         ResetScreen();
-                        ImportMapping((string)(selectedRowsTM.Value + ".xml"));
-                        txtMapping.Text = selectedRowsTM.Value.ToString();
+                        ImportMapping((string)(mappingFileCell.Value + ".xml"));
+                        txtMapping.Text = mappingFileCell.Value.ToString();
                         txtMapping.Enabled = false;
                         groupBox2.Enabled = false;
                     }
@@ -377,8 +377,8 @@ namespace Fenvato.QueueManager
                     if (!bEmptyMapping && bValidates)
                     {
                         dt.WriteXml(Path.Combine(Application.StartupPath, txtMapping.Text.Trim() + ".xml"));
-                        selectedRowsTM.Value = txtMapping.Text.Trim();
-                        selectedRowsTM.Items.AddRange(new object[] { selectedRowsTM.Value });
+                        mappingFileCell.Value = txtMapping.Text.Trim();
+                        mappingFileCell.Items.AddRange(new object[] { mappingFileCell.Value });
                         MessageBox.Show("Mapping file has been saved successfully", Properties.Resources.App_Name);
                         Close();
                     }

@@ -2,12 +2,12 @@ namespace Fenvato.QueueManager.AppCode
 {
     class Settings
     {
-        private string au;
+        private string _gids;
 
         public string GIDS
         {
-            get { return au; }
-            set { au = value; }
+            get { return _gids; }
+            set { _gids = value; }
         }
     }
 }

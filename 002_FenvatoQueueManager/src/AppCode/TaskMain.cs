@@ -62,7 +62,7 @@ namespace Fenvato.QueueManager.AppCode
             set { _days = value; }
         }
 
-        public bool ImportDGtoXml()
+        public bool ImportXmlToDG()
         {
             try
             {

@@ -210,29 +210,29 @@ namespace Fenvato.QueueManager.Host
             return strSearch;
         }
 
-        public static void CollectRloc(string fmPCC, string toQueue, StringBuilder _headerUtk)
+        public static void CollectRloc(string fmPCC, string toQueue, StringBuilder headerUtk)
         {
             try
             {
                 int offset;
                 string rLoc = string.Empty;
                 string queue = string.Empty;
-                string noQueueDetected = string.Empty;
+                string response = string.Empty;
 
-                noQueueDetected = FormattedTeResponse();
+                response = FormattedTeResponse();
 
                 offset = 1;
 
-                while (offset < noQueueDetected.Length)
+                while (offset < response.Length)
                 {
-                    int idx = noQueueDetected.IndexOf("*", offset, StringComparison.Ordinal);
+                    int idx = response.IndexOf("*", offset, StringComparison.Ordinal);
                     if (idx > -1)
                     {
-                        if (noQueueDetected.Substring(idx + 7, 1).Equals("·"))
+                        if (response.Substring(idx + 7, 1).Equals("·"))
                         {
-                            rLoc = noQueueDetected.Substring(idx + 1, 6);
+                            rLoc = response.Substring(idx + 1, 6);
 
-                            _headerUtk.Append(fmPCC + "," + rLoc + "," + toQueue + ",");
+                            headerUtk.Append(fmPCC + "," + rLoc + "," + toQueue + ",");
                             offset = idx;
                             offset = idx + 7;
                         }

@@ -20,11 +20,10 @@ namespace Fenvato.QMLauncher
             try
             {
                 readSettings();
-                string StartupPath = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "LogFile");
-                bool exists = Directory.Exists(StartupPath);
-                if (!exists)
+                string logFolder = Path.Combine(AppPath, "LogFile");
+                if (!Directory.Exists(logFolder))
                 {
-                    Directory.CreateDirectory(StartupPath);
+                    Directory.CreateDirectory(logFolder);
                 }
                 List<string> fileContent = new List<string>(File.ReadAllLines(ConfigurationManager.AppSettings["TaskMainFile"] +".csv"));
                 fileContent.RemoveAt(0);
@@ -48,10 +47,7 @@ namespace Fenvato.QMLauncher
         {
             try
             {
-                string xmlDeclaraion = string.Empty;
-
-                var taskMainFileName = ConfigurationManager.AppSettings["TaskMainFile"] + ".xml";
-                taskMainFileName = Path.Combine(SavePath, taskMainFileName);
+                var taskMainFileName = Path.Combine(SavePath, ConfigurationManager.AppSettings["TaskMainFile"] + ".xml");
                 if (ConfigurationManager.AppSettings["ApplicationMode"] == "DEFAULT")
                 {
                     var xml = new XElement("DocumentElement",
@@ -66,7 +62,7 @@ namespace Fenvato.QMLauncher
                             new XElement("mappingFile", fields[3].Substring(0, fields[3].IndexOf(".", StringComparison.Ordinal))),
                             new XElement("btnMapping", "Browse")));
 
-                    File.WriteAllText(taskMainFileName, xmlDeclaraion + xml);
+                    File.WriteAllText(taskMainFileName, xml.ToString());
                     XDocument xDoc = XDocument.Load(taskMainFileName);
                     var mappingFileNames = (from x in xDoc.Descendants("TaskMain_1").Elements("mappingFile")
                                             select x.Value).Distinct().ToList();
@@ -82,8 +78,7 @@ namespace Fenvato.QMLauncher
                             new XElement("Airline", fields[1]),
                             new XElement("Days", fields[2])));
 
-                    File.WriteAllText(taskMainFileName, xmlDeclaraion + xml);
-                    XDocument xDoc = XDocument.Load(taskMainFileName);
+                    File.WriteAllText(taskMainFileName, xml.ToString());
                 }
             }
             catch (Exception e)
@@ -145,7 +140,6 @@ namespace Fenvato.QMLauncher
                     {
                         List<string> mappingFile = new List<string>(File.ReadAllLines(filepath + ".csv"));
                         mappingFile.RemoveAt(0);
-                        string xmlContent = string.Empty;
                         var xml = new XElement("DocumentElement",
                             from rec in mappingFile
                             let fields = rec.Split(',')
@@ -161,8 +155,7 @@ namespace Fenvato.QMLauncher
                                     new XElement("DestPCC", fields[8]),
                                     new XElement("DestributedBy", fields[9])));
 
-                        File.WriteAllText(Path.Combine(SavePath, filepath + ".xml"), xmlContent + xml);
-                        XDocument xDoc = XDocument.Load(Path.Combine(SavePath, ConfigurationManager.AppSettings["TaskMainFile"] + ".xml"));
+                        File.WriteAllText(Path.Combine(SavePath, filepath + ".xml"), xml.ToString());
                     }
                     else
                     {
@@ -202,7 +195,6 @@ namespace Fenvato.QMLauncher
         public static void readSettings()
         {
             string strLine;
-            string smtpPassword = string.Empty;
             try
             {
                 using (var input = new StreamReader("Settings.ini"))
@@ -285,7 +277,6 @@ namespace Fenvato.QMLauncher
                         UpdateAppSettings("SMTPUser", arr[1]);
                         strLine = ReadLine(input);
                         arr = strLine.Split('=');
-                        smtpPassword = arr[1];
                         UpdateAppSettings("SMTPPassword", arr[1]);
                     }
                     else if (strLine.ToUpper().StartsWith("[TOQUEUE]"))

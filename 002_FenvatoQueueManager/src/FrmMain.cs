@@ -171,16 +171,8 @@ namespace Fenvato.QueueManager
                             if (tasklist.Any())
                             {
                                 AddActionLog("Start Retrieving in Fail Queue....", true);
-                                foreach (TaskMain tm in tasklist)
+                                foreach (TaskMain otaskMain in tasklist)
                                 {
-                                    TaskMain otaskMain = new TaskMain()
-                                    {
-                                        FromPCC = tm.FromPCC,
-                                        FromQueue = tm.FromQueue,
-                                        ToFailQueue = tm.ToFailQueue,
-                                        ToFailCat = tm.ToFailCat,
-                                        PNR = tm.PNR,
-                                    };
                                     otaskMain.SourceQ = string.IsNullOrEmpty(otaskMain.ToFailCat) ? otaskMain.ToFailQueue : otaskMain.ToFailQueue + "*" + otaskMain.ToFailCat;
                                     _hostCommand = "QXI";
                                     HostManager.SendCommand(_hostCommand);
@@ -349,8 +341,7 @@ namespace Fenvato.QueueManager
                     sb.Append(dispString);
                     foreach (String lst in pcclist)
                     {
-                        string temp = lst;
-                        sb.Append(temp + ",");
+                        sb.Append(lst + ",");
                     }
                     sb.Remove(sb.Length - 1, 1);
                     sb.Append(Environment.NewLine);
@@ -369,13 +360,12 @@ namespace Fenvato.QueueManager
                     if (mappingList.Count() > 1)
                     {
                         flag = true;
-                        dispString = mapfile.ToString() + ".xml";
+                        dispString = mapfile + ".xml";
                         dispString = dispString.PadRight(50);
                         sb.Append(dispString);
                         foreach (String lst in mappingList)
                         {
-                            string temp = lst;
-                            sb.Append(temp + ",");
+                            sb.Append(lst + ",");
                         }
                         sb.Remove(sb.Length - 1, 1);
                         sb.Append(Environment.NewLine);
@@ -636,9 +626,8 @@ namespace Fenvato.QueueManager
                     IEnumerable<TaskMain> tasklist = Utilities.LoadTaskMaintFile();
                     if (tasklist != null)
                     {
-                        foreach (TaskMain tmline in tasklist)
+                        foreach (TaskMain tmlineobj in tasklist)
                         {
-                            TaskMain tmlineobj = tmline;
                             if (tmlineobj.FromCategory != "")
                                 strCol = tmlineobj.FromPCC.Trim() + tmlineobj.FromQueue.Trim() + tmlineobj.FromCategory.Trim();
                             else
@@ -701,9 +690,8 @@ namespace Fenvato.QueueManager
                     IEnumerable<TaskMain> tasklist = Utilities.LoadTaskMaintFileFCL();
                     if (tasklist != null)
                     {
-                        foreach (TaskMain tmline in tasklist)
+                        foreach (TaskMain tmlineobj in tasklist)
                         {
-                            TaskMain tmlineobj = tmline;
                             if (tmlineobj.FromPCC == "" || !Validation.IsAlphaNumeric(tmlineobj.FromPCC.Trim()))
                             {
                                 MessageBox.Show(Resources.Task_Maintenance_file_contains_invalid_values_for_From_PCC + " " + tmlineobj.FromPCC, Resources.App_Name);
@@ -866,28 +854,20 @@ namespace Fenvato.QueueManager
             bool boolsendEmail = false;
             ConnectHost();
             int iCountHost = 0;
-            IEnumerable<TaskMain> tasklist;
-            tasklist = Utilities.LoadTaskMaintFileFCL();
+            IEnumerable<TaskMain> tasklist = Utilities.LoadTaskMaintFileFCL();
             progressBar1.Maximum = tasklist.Count();
             try
             {
-                foreach (TaskMain tmline in tasklist)
+                foreach (TaskMain otaskMain in tasklist)
                 {
                     progressBar1.Value = iCountHost + 1;
                     label1.Text = "Processing PCC " + progressBar1.Value.ToString() + " of " + tasklist.Count();
 
                     ReportStatus("PEEKQUEUE");
-                    TaskMain otaskMain = new TaskMain()
-                    {
-                        FromPCC = tmline.FromPCC,
-                        Airline = tmline.Airline,
-                        Days = tmline.Days
-                    };
 
                     SemAgency(otaskMain, true);
                     DateTime currentDate = DateTime.Now;
                     string dateStarts = currentDate.ToString("ddMMM");
-                    currentDate = DateTime.Now;
                     currentDate = currentDate.AddDays(Convert.ToDouble(otaskMain.Days));
                     string dateEnds = currentDate.ToString("ddMMM");
                     if ((otaskMain.Airline.Equals("ALL") || otaskMain.Airline.Equals("")) & Convert.ToInt16(otaskMain.Days) > 0)
@@ -1027,19 +1007,10 @@ namespace Fenvato.QueueManager
                 //serve this PCC until no more PNR (count = 0)
                 //move this PCC to next PCC when total count of pnr in queue inside this PCC = handled pnr in queue inside this PCC
                 bool Exit;
-                foreach (TaskMain tmline in tasklist)
+                foreach (TaskMain otaskMain in tasklist)
                 {
                     ReportStatus("PEEKQUEUE");
                     
-                    TaskMain otaskMain = new TaskMain()
-                        {
-                            FromPCC = tmline.FromPCC,
-                            FromQueue = tmline.FromQueue,
-                            FromCategory = tmline.FromCategory,
-                            Mapping = tmline.Mapping,
-                            AddNote = tmline.AddNote,
-                            Notepad =tmline.Notepad
-                        };
                     otaskMain.SourceQ = string.IsNullOrEmpty(otaskMain.FromCategory) ? otaskMain.FromQueue : otaskMain.FromQueue + "*" + otaskMain.FromCategory;
 
                     AddActionLog("Q" + otaskMain.SourceQ + ". Start Retrieving....", true);
@@ -1356,11 +1327,10 @@ namespace Fenvato.QueueManager
 
                             if (blnFailedMove)
                             {
-                                string strErrorResponse = string.Empty;
                                 if (_firstErrRLoc.Length.Equals(0))
                                     _firstErrRLoc = _currentRLoc;
 
-                                strErrorResponse = _hostResponse;
+                                string strErrorResponse = _hostResponse;
                                 string temp = HostManager.GetRLocByTeCommand(out agentSine);
                                 if (temp.Equals(_currentRLoc))
                                 {
@@ -1818,11 +1788,10 @@ namespace Fenvato.QueueManager
 
         private void button1_Click(object sender, EventArgs e)
         {
-            String userName;
             if(MessageBox.Show("Are you sure you want to cancel this progress?"+Environment.NewLine+Environment.NewLine+"Click Yes to proceed with cancelling"+Environment.NewLine+Environment.NewLine+"Or"+Environment.NewLine+Environment.NewLine+"Click No to continuing process","Cancel queuing unticketed PNRs", MessageBoxButtons.YesNo,MessageBoxIcon.Asterisk) == DialogResult.Yes)
             {   
                 
-                userName = WindowsIdentity.GetCurrent().Name.ToString();
+                string userName = WindowsIdentity.GetCurrent().Name;
                 _errorResponse = "Error message: Processing cancelled at " + DateTime.Now.ToString("G") + " by " + userName + ".,,,";
                 _endProgram = true;
             }

@@ -25,7 +25,6 @@ namespace Fenvato.QueueManager
 
         public FrmTaskMain()
         {
-            Settings settings = new Settings() { GIDS = "1G" };
             InitializeComponent();
         }
 
@@ -162,7 +161,7 @@ namespace Fenvato.QueueManager
             try
             {
                 DataTable dt = new DataTable("TaskMain_1");
-                DataGridView datagrid = new DataGridView();
+                DataGridView datagrid;
                 bool blank = false;
                 bool flag = true;
                 if (ConfigurationManager.AppSettings["ApplicationMode"] == "DEFAULT")

@@ -37,7 +37,7 @@ namespace Fenvato.QueueManager
                     else
                     {
                         ResetScreen();
-                        ImportMapping((string)(mappingFileCell.Value + ".xml"));
+                        ImportMapping(mappingFileCell.Value + ".xml");
                         txtMapping.Text = mappingFileCell.Value.ToString();
                         txtMapping.Enabled = false;
                         groupBox2.Enabled = false;

@@ -87,8 +87,7 @@ namespace Fenvato.QueueManager.AppCode
 
         public static bool InitializeLog(string strMessage, string listPNR = null)
         {
-            string filename = string.Empty;
-            filename = "Fail_Queue_Log.csv";
+            string filename = "Fail_Queue_Log.csv";
             StreamWriter swFile = new StreamWriter(Path.Combine("LogFile", filename), false);
             try
             {
@@ -122,7 +121,7 @@ namespace Fenvato.QueueManager.AppCode
         public static void MakeEntry(string pnr, string fromPcc, string fromQ, string fromCat, string toPcc, string toQ, string toCat, string toFailQ, string toFailCat, string remark, string messageDescription, string status)
         {
             string chkLogName;
-            bool bChkLogs = ChkOvrSizeLog(AppLogFile, out chkLogName);
+            ChkOvrSizeLog(AppLogFile, out chkLogName);
             StreamWriter swFile = new StreamWriter(chkLogName, true);
             string statusD;
             if (status == "true")
@@ -179,7 +178,7 @@ namespace Fenvato.QueueManager.AppCode
             try
             {
                 string chkLogName;
-                bool bChkLogs = ChkOvrSizeLog(ErrorLogFile, out chkLogName);
+                ChkOvrSizeLog(ErrorLogFile, out chkLogName);
                 StreamWriter swFile = new StreamWriter(chkLogName, true);
                 try
                 {

@@ -20,21 +20,21 @@ namespace Fenvato.QueueManager.AppCode
                 XElement XDoc = XElement.Load (mappingFile + ".xml");
                 IEnumerable<XElement> mapping =
                 from el in XDoc.Descendants("Mapping_1")
-                where (string)el.Element("AgentSine").Value == searchValue && (string)el.Element("DestributedBy").Value == searchBy.ToUpper()
+                where el.Element("AgentSine").Value == searchValue && el.Element("DestributedBy").Value == searchBy.ToUpper()
                 select el;
                 foreach (XElement el in mapping)
                 {
                     toPccQStr = toPccQStr.Equals(string.Empty) ? string.Empty : toPccQStr + "+";
-                    toPccQStr = !string.IsNullOrEmpty((string)el.Element("Category")) ? toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    toPccQStr = !string.IsNullOrEmpty((string)el.Element("Category")) ? toPccQStr + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : toPccQStr + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
-                        LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = el.Element("DestPCC").Value;
                     else
-                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + el.Element("DestPCC").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[1]))
-                        LstToPccQueueCat[1] = (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = el.Element("QueueNo").Value;
                     else
-                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
                         LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
@@ -62,16 +62,16 @@ namespace Fenvato.QueueManager.AppCode
                 foreach (XElement el in mapping)
                 {
                     toPccQStr = toPccQStr.Equals(string.Empty) ? string.Empty : toPccQStr + "+";
-                    toPccQStr = !string.IsNullOrEmpty((string)el.Element("Category")) ? toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : toPccQStr + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    toPccQStr = !string.IsNullOrEmpty((string)el.Element("Category")) ? toPccQStr + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : toPccQStr + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
-                        LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = el.Element("DestPCC").Value;
                     else
-                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + el.Element("DestPCC").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[1]))
-                        LstToPccQueueCat[1] = (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = el.Element("QueueNo").Value;
                     else
-                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
                         LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
@@ -103,16 +103,16 @@ namespace Fenvato.QueueManager.AppCode
                 foreach (XElement el in mapping)
                 {
                     strQ = strQ.Equals(string.Empty) ? string.Empty : strQ + "+";
-                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
-                        LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = el.Element("DestPCC").Value;
                     else
-                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + el.Element("DestPCC").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[1]))
-                        LstToPccQueueCat[1] = (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = el.Element("QueueNo").Value;
                     else
-                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
                         LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
@@ -160,16 +160,16 @@ namespace Fenvato.QueueManager.AppCode
                 foreach (XElement el in mapping1)
                 {
                     strQ = strQ.Equals(string.Empty) ? string.Empty : strQ + "+";
-                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
-                        LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = el.Element("DestPCC").Value;
                     else
-                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + el.Element("DestPCC").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[1]))
-                        LstToPccQueueCat[1] = (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = el.Element("QueueNo").Value;
                     else
-                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
                         LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else
@@ -179,16 +179,16 @@ namespace Fenvato.QueueManager.AppCode
                 foreach (XElement el in mapping2)
                 {
                     strQ = strQ.Equals(string.Empty) ? string.Empty : strQ + "+";
-                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + (string)el.Element("DestPCC").Value + "/" + (string)el.Element("QueueNo").Value;
+                    strQ = !string.IsNullOrEmpty((string)el.Element("Category")) ? strQ + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value + "*" + (string)el.Element("Category") : strQ + el.Element("DestPCC").Value + "/" + el.Element("QueueNo").Value;
 
                     if (String.IsNullOrEmpty(LstToPccQueueCat[0]))
-                        LstToPccQueueCat[0] = (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = el.Element("DestPCC").Value;
                     else
-                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + (string)el.Element("DestPCC").Value;
+                        LstToPccQueueCat[0] = LstToPccQueueCat[0] + "," + el.Element("DestPCC").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[1]))
-                        LstToPccQueueCat[1] = (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = el.Element("QueueNo").Value;
                     else
-                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + (string)el.Element("QueueNo").Value;
+                        LstToPccQueueCat[1] = LstToPccQueueCat[1] + "," + el.Element("QueueNo").Value;
                     if (String.IsNullOrEmpty(LstToPccQueueCat[2]))
                         LstToPccQueueCat[2] = (string)el.Element("Category") ?? string.Empty;
                     else

@@ -120,16 +120,12 @@ namespace Fenvato.QueueManager.Host
                     if (GetTeResponseLine(i).IndexOf("TKTG-TAU/", StringComparison.Ordinal) > -1)
                     {
                         string optionalCString = string.Empty;
-                        string txTAU = string.Empty;
 
-                        DateTime dtTauDate;
-                        dtTauDate = default(DateTime);
-                        dtTauDate = DateTime.Now;
-                        dtTauDate = dtTauDate.AddDays(-(Convert.ToInt16(ConfigurationManager.AppSettings["TAUValue"])));
+                        DateTime dtTauDate = DateTime.Now.AddDays(-(Convert.ToInt16(ConfigurationManager.AppSettings["TAUValue"])));
 
                         string str = Utilities.FormatString(GetTeResponseLine(i));
                         int idx = str.IndexOf("*", StringComparison.Ordinal);
-                        txTAU = idx > 0 ? str.Substring(0, idx) : str;
+                        string txTAU = idx > 0 ? str.Substring(0, idx) : str;
 
                         idx = txTAU.LastIndexOf("/", StringComparison.Ordinal);
                         if (idx > 0)
@@ -214,14 +210,10 @@ namespace Fenvato.QueueManager.Host
         {
             try
             {
-                int offset;
                 string rLoc = string.Empty;
-                string queue = string.Empty;
-                string response = string.Empty;
+                string response = FormattedTeResponse();
 
-                response = FormattedTeResponse();
-
-                offset = 1;
+                int offset = 1;
 
                 while (offset < response.Length)
                 {
@@ -233,7 +225,6 @@ namespace Fenvato.QueueManager.Host
                             rLoc = response.Substring(idx + 1, 6);
 
                             headerUtk.Append(fmPCC + "," + rLoc + "," + toQueue + ",");
-                            offset = idx;
                             offset = idx + 7;
                         }
                         else

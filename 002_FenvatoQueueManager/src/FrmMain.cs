@@ -1518,7 +1518,7 @@ namespace Fenvato.QueueManager
                 _hostResponse = HostManager.FormattedTeResponse();
                 Logger.MakeEntry("List PNRs on Queue " + frmQueue + " in PCC " + frmPcc, "List PNR");
                 Logger.MakeEntry(Environment.NewLine + "-------------------------------------------------------", "List PNR");
-                //h.  if "TO SEE THE FIRST 100 BFS" = more than 100 : 
+                // if "TO SEE THE FIRST 100 BFS" = more than 100 : 
                 // Take note till the end of the list header
                 if (_hostResponse.IndexOf("TO SEE THE FIRST 100 BFS", System.StringComparison.Ordinal) > -1)
                 {

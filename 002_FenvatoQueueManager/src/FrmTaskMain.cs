@@ -127,7 +127,7 @@ namespace Fenvato.QueueManager
         {
             try
             {
-                if (e.ColumnIndex.ToString().Equals("6"))
+                if (e.ColumnIndex == btnMapping.Index)
                 {
                     if (!dgTaskMain.Rows[e.RowIndex].IsNewRow)
                     {
@@ -269,7 +269,7 @@ namespace Fenvato.QueueManager
                                             row.Cells[k].Value.ToString().Trim() == "" && flag == true)
                                             if (((string)row.Cells[k - 1].Value) == "Y")
                                             {
-                                                MessageBox.Show("No notepad entry is found for from pcc " + row.Cells[0].Value + " and from queue " + row.Cells[1].Value, 
+                                                MessageBox.Show("No notepad entry is found for from pcc " + row.Cells[FPCC.Index].Value + " and from queue " + row.Cells[FQueueN.Index].Value, 
                                                                 Resources.App_Name);
                                                 row.Cells[k].Selected = true;
                                                 flag = false;
@@ -285,7 +285,7 @@ namespace Fenvato.QueueManager
                                             if (!File.Exists(Path.Combine(Application.StartupPath, row.Cells[k].Value + ".xml")))
                                             {
                                                 MessageBox.Show(row.Cells[k].Value + Resources.Mapping_file_not_found + 
-                                                                " " + row.Cells[0].Value, 
+                                                                " " + row.Cells[FPCC.Index].Value, 
                                                                 Resources.App_Name);
                                                 row.Cells[k].Selected = true;
                                                 flag = false;

@@ -279,41 +279,41 @@ namespace Fenvato.QueueManager
                                         bValidates = false;
                                     }
                                     if (dgMapping.Columns[i].Name == "DestributedBy" && bValidates)
-                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "SINE" && (dgMapping.Rows[iRows].Cells[1].Value == null || dgMapping.Rows[iRows].Cells[1].Value.ToString() == ""))
+                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "SINE" && (dgMapping.Rows[iRows].Cells[AgentSine.Index].Value == null || dgMapping.Rows[iRows].Cells[AgentSine.Index].Value.ToString() == ""))
                                         {
                                             MessageBox.Show("SINE is a required field", Properties.Resources.App_Name);
-                                            dgMapping.Rows[iRows].Cells[1].Selected = true;
+                                            dgMapping.Rows[iRows].Cells[AgentSine.Index].Selected = true;
                                             bValidates = false;
                                         }
                                     if (dgMapping.Columns[i].Name == "DestributedBy" && bValidates)
-                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "NAME" && (dgMapping.Rows[iRows].Cells[2].Value == null || dgMapping.Rows[iRows].Cells[2].Value.ToString() == ""))
+                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "NAME" && (dgMapping.Rows[iRows].Cells[AgentName.Index].Value == null || dgMapping.Rows[iRows].Cells[AgentName.Index].Value.ToString() == ""))
                                         {
                                             MessageBox.Show("NAME is a required field", Properties.Resources.App_Name);
-                                            dgMapping.Rows[iRows].Cells[2].Selected = true;
+                                            dgMapping.Rows[iRows].Cells[AgentName.Index].Selected = true;
                                             bValidates = false;
                                         }
 
                                     if (dgMapping.Columns[i].Name == "DestributedBy" && bValidates)
-                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "DI.AC" && (dgMapping.Rows[iRows].Cells[3].Value == null || dgMapping.Rows[iRows].Cells[3].Value.ToString() == ""))
+                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "DI.AC" && (dgMapping.Rows[iRows].Cells[DIAC.Index].Value == null || dgMapping.Rows[iRows].Cells[DIAC.Index].Value.ToString() == ""))
                                         {
                                             MessageBox.Show("DIAC is a required field", Properties.Resources.App_Name);
-                                            dgMapping.Rows[iRows].Cells[3].Selected = true;
+                                            dgMapping.Rows[iRows].Cells[DIAC.Index].Selected = true;
                                             bValidates = false;
                                         }
 
                                     if (dgMapping.Columns[i].Name == "DestributedBy" && bValidates)
-                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "CI" && (dgMapping.Rows[iRows].Cells[4].Value == null || dgMapping.Rows[iRows].Cells[4].Value.ToString() == ""))
+                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "CI" && (dgMapping.Rows[iRows].Cells[CI.Index].Value == null || dgMapping.Rows[iRows].Cells[CI.Index].Value.ToString() == ""))
                                         {
                                             MessageBox.Show("CI is a required field", Properties.Resources.App_Name);
-                                            dgMapping.Rows[iRows].Cells[4].Selected = true;
+                                            dgMapping.Rows[iRows].Cells[CI.Index].Selected = true;
                                             bValidates = false;
                                         }
                                     
                                     if (dgMapping.Columns[i].Name == "DestributedBy" && bValidates)
-                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "DI.X" && (dgMapping.Rows[iRows].Cells[5].Value == null || dgMapping.Rows[iRows].Cells[5].Value.ToString() == ""))
+                                        if (dgMapping.Rows[iRows].Cells[i].Value.ToString() == "DI.X" && (dgMapping.Rows[iRows].Cells[DIX.Index].Value == null || dgMapping.Rows[iRows].Cells[DIX.Index].Value.ToString() == ""))
                                         {
                                             MessageBox.Show("DIX is a required field", Properties.Resources.App_Name);
-                                            dgMapping.Rows[iRows].Cells[5].Selected = true;
+                                            dgMapping.Rows[iRows].Cells[DIX.Index].Selected = true;
                                             bValidates = false;
                                         }
                                     

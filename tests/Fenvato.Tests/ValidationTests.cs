@@ -42,6 +42,11 @@ namespace Fenvato.Tests
             mappings.Rows.Add("0", "JS", "", "", "", "", "10", "", "7XQ1", "SINE");
             mappings.Rows.Add("", "", "JS", "", "", "", "10", "", "7XQ1", "NAME");
             mappings.Rows.Add("0", "JT", "", "", "", "", "10", "", "7XQ1", "SINE");
+            // each DI.X and CI row is told apart by its own field
+            mappings.Rows.Add("", "", "", "", "", "TOURDESK", "14", "", "7XQ1", "DI.X");
+            mappings.Rows.Add("", "", "", "", "", "CITYDESK", "14", "", "7XQ1", "DI.X");
+            mappings.Rows.Add("", "", "", "", "CUST-ACME", "", "15", "", "7XQ1", "CI");
+            mappings.Rows.Add("", "", "", "", "CUST-BETA", "", "15", "", "7XQ1", "CI");
             Assert.False(Validation.IsDuplicateMapping(mappings));
             mappings.Rows.Add("0", "JS", "MARY", "", "", "", "10", "", "7XQ1", "SINE");
             Assert.True(Validation.IsDuplicateMapping(mappings));

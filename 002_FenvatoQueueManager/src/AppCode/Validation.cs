@@ -193,9 +193,9 @@ namespace Fenvato.QueueManager.AppCode
                 case "DI.AC":
                     return dr.ItemArray[3].ToString().Trim() ;
                 case "DI.X":
-                    return dr.ItemArray[4].ToString().Trim() ;
-                case "CI":
                     return dr.ItemArray[5].ToString().Trim() ;
+                case "CI":
+                    return dr.ItemArray[4].ToString().Trim() ;
 
                 default:
                     return dr.ItemArray[9].ToString().Trim() ;
